@@ -17,7 +17,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.OleDb;
 using System.Data.Odbc;
 using System.Net.Mail;
-using System.Web.DataVisualization;
 using System.Web.Security;
 using System.Web.UI.DataVisualization;
 using System.Web.UI.DataVisualization.Charting;

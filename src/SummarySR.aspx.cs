@@ -6,12 +6,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using Outlook = Microsoft.Office.Interop.Outlook;
 using System.Data.OleDb;
 using System.Web.UI.DataVisualization.Charting;
 using System.Net.Mail;
 using System.Net.Mime;
-using Oracle.ManagedDataAccess.Client;
 public partial class Summary_SRWiseSales : System.Web.UI.Page
 {
     ClsPrgWeb clsWeb = new ClsPrgWeb();

@@ -1,0 +1,10 @@
+public partial class SSTI {
+
+    protected global::System.Web.UI.WebControls.Label txtAreaCode;
+
+    protected global::System.Web.UI.WebControls.Label lblError;
+
+    protected global::System.Web.UI.WebControls.DropDownList ssDropDownList;
+
+    protected global::System.Web.UI.WebControls.DropDownList TrnNoDropDownList;
+}

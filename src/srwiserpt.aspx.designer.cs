@@ -1,0 +1,36 @@
+public partial class srwiserpt {
+
+    protected global::System.Web.UI.WebControls.DropDownList impDropDownList;
+
+    protected global::System.Web.UI.WebControls.DropDownList baseDropDownList;
+
+    protected global::System.Web.UI.WebControls.TextBox txtfromdate;
+
+    protected global::System.Web.UI.WebControls.TextBox txttodate;
+
+    protected global::System.Web.UI.WebControls.Button btnShow;
+
+    protected global::System.Web.UI.WebControls.Label lblError;
+
+    protected global::System.Web.UI.WebControls.Label lblmsg;
+
+    protected global::System.Web.UI.WebControls.Label txttotalqty;
+
+    protected global::System.Web.UI.WebControls.Label lbltotalqty;
+
+    protected global::System.Web.UI.WebControls.Label txttotalvalue;
+
+    protected global::System.Web.UI.WebControls.Label lbltotalvalue;
+
+    protected global::System.Web.UI.WebControls.Label txtDtotalqty;
+
+    protected global::System.Web.UI.WebControls.Label lblDtotalqty;
+
+    protected global::System.Web.UI.WebControls.Label txtDtotalvalue;
+
+    protected global::System.Web.UI.WebControls.Label lblDtotalvalue;
+
+    protected global::System.Web.UI.WebControls.Repeater rpt2;
+
+    protected global::System.Web.UI.WebControls.GridView GridView2;
+}
