@@ -85,7 +85,11 @@ if ! curl -fs -o /dev/null "${url}signin.aspx"; then
 fi
 
 if [ "$mode" = test ]; then
-    SITE_URL=$url dotnet test "$top/tests/RindsWeb.Tests.csproj" -nologo
+    status=0
+    SITE_URL=$url dotnet test "$top/tests/RindsWeb.Tests.csproj" -nologo | tee "$work/test.log" || status=$?
+    summary=$(grep -E "Failed: +[0-9]+, Passed: +[0-9]+" "$work/test.log" | tail -n 1)
+    [ -z "$summary" ] || echo "$(sed -E 's/.*Passed: +([0-9]+).*/\1/' <<<"$summary") passed, $(sed -E 's/.*Failed: +([0-9]+).*/\1/' <<<"$summary") failed"
+    exit $status
 else
     echo "Serving $url (logs in $work); Ctrl-C stops it."
     wait
