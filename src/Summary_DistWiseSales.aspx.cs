@@ -108,8 +108,10 @@ public partial class Summary_DistWiseSales : System.Web.UI.Page
         else
         {
 
-            // The repeater is not rebound here, so rows from an earlier search stay visible next
-            // to this message.
+            // Binding an empty source clears the rows of an earlier search so they are not
+            // shown with this message.
+            rpt2.DataSource = "";
+            rpt2.DataBind();
             lblError.Text = "No data found";
 
         }
