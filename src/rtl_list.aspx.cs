@@ -124,8 +124,9 @@ public partial class rtl_list : System.Web.UI.Page
             }
             else
             {
-                // When no distributors are found the previous distributor items are left as they
-                // were.
+                // When no distributors are found the list is emptied, so a search does not keep a
+                // distributor of the previous importer.
+                DistDropDownList.Items.Clear();
                 lblError.Text = "You have no assign any Importer";
             }
 

@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Web;
+using Xunit;
+
+namespace RindsWeb.Tests
+{
+    public class ReportPagesTests
+    {
+        private readonly SiteClient site = SiteClient.SignIn();
+
+        /// <summary>Chooses a value in an AutoPostBack list.</summary>
+        internal static WebPage Pick(SiteClient c, WebPage page, string list, string value)
+        {
+            return c.Post(page, ("__EVENTTARGET", list), (list, value));
+        }
+
+        /// <summary>The cell texts of each table row that has cells (td).</summary>
+        internal static List<string[]> Rows(string html)
+        {
+            return Regex.Matches(html, "(?s)<tr[^>]*>(.*?)</tr>").Cast<Match>()
+                .Select(r => Regex.Matches(r.Groups[1].Value, "(?s)<td[^>]*>(.*?)</td>").Cast<Match>()
+                    .Select(d => HttpUtility.HtmlDecode(Regex.Replace(d.Groups[1].Value, "<[^>]*>", "")).Trim()).ToArray())
+                .Where(r => r.Length > 0).ToList();
+        }
+
+        /// <summary>Posts a click as SiteClient.Post does, answering the raw Content-Disposition in
+        /// Disposition: the exported file name holds the time (spaces, slashes), which the typed header refuses.</summary>
+        internal static WebPage Export(SiteClient c, WebPage page, string button)
+        {
+            var http = (HttpClient)typeof(SiteClient).GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
+            var fields = page.Fields();
+            fields[button] = "Export";
+            HttpContent content = http.PostAsync(page.Url, new FormUrlEncodedContent(fields)).Result.Content;
+            return new WebPage { ContentType = content.Headers.ContentType.MediaType, Html = content.ReadAsStringAsync().Result,
+                Disposition = string.Join(";", content.Headers.GetValues("Content-Disposition")) };
+        }
+
+        private static decimal Dec(string s) { return decimal.Parse(s, CultureInfo.InvariantCulture); }
+
+        [Fact]
+        public void RetailerListSearchesByImporterAndDistributor()
+        {
+            WebPage page = Pick(site, site.Get("rtl_list.aspx"), "impDropDownList", "IMP02");
+            Assert.Equal(new[] { "", "D201", "D202" }, page.Options("DistDropDownList"));
+            page = site.Post(page, ("DistDropDownList", "D202"), ("btnSearch", "Search"));
+            Assert.Matches("(?s)RT2021.*Halishahar Distribution.*Port Medicine Store.*Chattogram Region.*Chattogram City", page.Html);
+            Assert.DoesNotContain("RT2011", page.Html);
+        }
+
+        [Fact]
+        public void RetailerListDropsDistributorsOfThePreviousImporter()
+        {
+            WebPage page = Pick(site, site.Get("rtl_list.aspx"), "impDropDownList", "IMP02");
+            page = site.Post(page, ("DistDropDownList", "D201"));
+            page = Pick(site, page, "impDropDownList", "IMP03");
+            Assert.Empty(page.Options("DistDropDownList"));
+            page = Pick(site, page, "impDropDownList", "");
+            page = site.Post(page, ("btnSearch", "Search"));
+            Assert.Contains("RT1011", page.Html);
+            Assert.Contains("RT2021", page.Html);
+        }
+
+        private WebPage ShowSales(string imp, string from, string to)
+        {
+            WebPage page = site.Get("sales_report.aspx");
+            return site.Post(page, ("impDropDownList", imp), ("txtfromdate", from), ("txttodate", to), ("btnShow", "Show"));
+        }
+
+        [Fact]
+        public void SalesReportTotalsCountSamplesAndValueInThousands()
+        {
+            // T0005 of IMP01: 1001 qty 25 + 2 samples at 100, 1002 qty 10 at 20.
+            WebPage page = ShowSales("IMP01", "21/06/2026", "30/06/2026");
+            Assert.Equal("37.00", page.Text("lbltotalqty"));
+            Assert.Equal("2.7000", page.Text("lbltotalvalue"));
+            var row = Rows(page.Html).Single(r => r[0] == "1001");
+            Assert.Equal(new[] { "Amoxicillin 500", "25", "2" }, row.Skip(1).Take(3));
+            Assert.Equal(2.5m, Dec(row[4]));
+        }
+
+        [Fact]
+        public void SalesReportExportsTheGridAsExcel()
+        {
+            WebPage page = ShowSales("IMP02", "01/06/2026", "20/06/2026");
+            WebPage file = Export(site, page, "btnExport");
+            Assert.Equal("application/vnd.ms-excel", file.ContentType);
+            Assert.StartsWith("attachment", file.Disposition);
+            Assert.Matches("(?s)<table.*Amoxicillin 500.*Cefixime 200", file.Html);
+            Assert.Contains("Paracetamol 500", file.Html);
+            Assert.DoesNotContain("<form", file.Html);
+        }
+
+        [Fact]
+        public void StockReportShowsImporterThenDistributorStockWithValues()
+        {
+            WebPage page = Pick(site, site.Get("Stock_Report.aspx"), "impDropDownList", "IMP02");
+            Assert.Equal(new[] { "Select", "D201", "D202" }, page.Options("distDropDownList"));
+            page = site.Post(page, ("btnShow", "Show"));
+            Assert.Equal("Stocks for IMP02--Beta Traders", page.Text("lblmsg"));
+            var impRows = Rows(page.Html);
+            Assert.Contains(impRows, r => r[1] == "1005" && r[2] == "Cefixime 200");
+            page = site.Post(page, ("distDropDownList", "D201"), ("btnShow", "Show"));
+            Assert.Equal("Stocks for D201--Agrabad Distribution", page.Text("lblmsg"));
+            var rows = Rows(page.Html);
+            Assert.Equal(new[] { "1001", "1005" }, rows.Select(r => r[1]).OrderBy(s => s));
+            foreach (var r in impRows.Concat(rows))
+            {
+                Assert.Equal(7, r.Length);
+                Assert.Equal(Math.Round(Dec(r[4]) * Dec(r[5]) / 1000, 2), Dec(r[6]));
+            }
+            WebPage file = Export(site, page, "btnExport");
+            Assert.Equal("application/vnd.ms-excel", file.ContentType);
+            Assert.StartsWith("attachment", file.Disposition);
+            Assert.Equal(rows.Select(r => r[1]), Rows(file.Html).Select(r => r[1]));
+        }
+
+        [Fact]
+        public void StockReportHidesRateAndValueWithoutPrms()
+        {
+            var user = SiteClient.SignIn("user1", "user123");
+            WebPage page = Pick(user, user.Get("Stock_Report.aspx"), "impDropDownList", "IMP02");
+            page = user.Post(page, ("btnShow", "Show"));
+            Assert.Contains(">Qty</th>", page.Html);
+            Assert.DoesNotContain(">Rate</th>", page.Html);
+            Assert.DoesNotContain(">Value</th>", page.Html);
+            Assert.All(Rows(page.Html), r => Assert.Equal(5, r.Length));
+        }
+
+        [Fact]
+        public void ClassWiseReportSumsClassesOfTheZonesImporter()
+        {
+            WebPage page = Pick(site, site.Get("ClassWiseRpt.aspx"), "zoneDownList", "Z3");
+            Assert.Equal(new[] { "", "IMP02" }, page.Options("impDropDownList"));
+            page = site.Post(page, ("impDropDownList", "IMP02"), ("txtfromdate", "01/06/2026"), ("txttodate", "20/06/2026"), ("btnShow", "Show"));
+            var rows = Rows(page.Html);
+            Assert.Equal(new[] { "Analgesic", "C2", "80" }, rows[0].Take(3));
+            Assert.Equal(1600m, Dec(rows[0][3]));
+            Assert.Equal(new[] { "Antibiotic", "C1", "50" }, rows[1].Take(3));
+            Assert.Equal(4600m, Dec(rows[1][3]));
+            Assert.Equal("130.00", page.Text("lbltotalqty"));
+            Assert.Equal("6200.00", page.Text("lbltotalvalue"));
+        }
+
+        [Fact]
+        public void ClassWiseReportWantsBothDates()
+        {
+            WebPage page = site.Get("ClassWiseRpt.aspx");
+            page = site.Post(page, ("txtfromdate", "01/06/2026"), ("btnShow", "Show"));
+            Assert.Equal("Plz Select From/To Date", page.Text("lblError"));
+            Assert.Empty(Rows(page.Html));
+        }
+
+        [Fact]
+        public void SrWiseReportListsSrsThenTheChosenSrsItems()
+        {
+            WebPage page = Pick(site, site.Get("srwiserpt.aspx"), "impDropDownList", "IMP02");
+            Assert.Equal(new[] { "", "Agrabad", "Halishahar" }, page.Options("baseDropDownList"));
+            page = site.Post(page, ("txtfromdate", "01/06/2026"), ("txttodate", "20/06/2026"), ("btnShow", "Show"));
+            Assert.Equal(new[] { "Agrabad", "G1", "Faruk Hossain", "SR05", "50", "4.60", "" }, Rows(page.Html)[0]);
+            Assert.Equal(new[] { "Halishahar", "G1", "Rubel Mia", "SR07", "80", "1.60", "" }, Rows(page.Html)[1]);
+            Assert.Equal("130.00", page.Text("lbltotalqty"));
+            Assert.Equal("6.20", page.Text("lbltotalvalue"));
+            string button = Regex.Match(page.Html, "name=\"([^\"]*btnSelect)\"").Groups[1].Value;
+            page = site.Post(page, (button, "Select"));
+            Assert.Matches("(?s)1001.*Amoxicillin 500.*SR05.*30.*3.00", page.Html);
+            Assert.Matches("(?s)1005.*Cefixime 200.*SR05.*20.*1.60", page.Html);
+            Assert.Equal("50.00", page.Text("lblDtotalqty"));
+            Assert.Equal("4.60", page.Text("lblDtotalvalue"));
+        }
+
+        [Fact]
+        public void SrWiseReportWantsAnImporter()
+        {
+            WebPage page = site.Get("srwiserpt.aspx");
+            page = site.Post(page, ("txtfromdate", "01/06/2026"), ("txttodate", "20/06/2026"), ("btnShow", "Show"));
+            Assert.Equal("Plz Select Importer", page.Text("lblError"));
+        }
+
+        [Fact]
+        public void PrintBillShowsTheInvoiceWithTheAmountInWords()
+        {
+            WebPage page = site.Get("PrintBill.aspx?TrnNo=T0003");
+            Assert.Equal("Beta Traders", page.Text("lblImporterName"));
+            Assert.Equal("TAX-1002", page.Text("lblImpTax"));
+            Assert.Equal("IVN0003", page.Text("lblInvoiceNo"));
+            Assert.Equal("15/06/2026", page.Text("lblInvoiceDate"));
+            Assert.Equal("Agrabad Distribution", page.Text("lblPartyName"));
+            Assert.Equal(new[] { "2", "1005", "Cefixime 200", "20", "80.00", "0", "1600.00" }, Rows(page.Html)[1]);
+            Assert.Equal("4600.00", page.Text("lblTotal"));
+            Assert.Equal("Four Thousand Six Hundred", page.Text("lblTakaInword"));
+        }
+    }
+}
