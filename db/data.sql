@@ -101,3 +101,13 @@ INSERT INTO rinds.i_tbl_user (userid, password, user_name, user_type, prms, coun
  ('user1', 'user123', 'Plain User', 'user', 'N', 'BD', '1', 'Field Manager');
 
 INSERT INTO rinds.i_tbl_permsn (userid, ss) VALUES ('user1', 'SS01');
+
+-- Report and opening pages
+INSERT INTO rinds.i_tbl_importer (importer_code, importer_name, addr1, addr2, addr3, contact_person, contact_number, email, taxno, region_code, zone_code, country_code, countryid) VALUES
+ ('IMP30', 'Delta Medical Imports', '3 Zindabazar', 'Zindabazar', 'Sylhet 3100', 'Rokeya Begum', '01911000030', 'delta@example.com', 'TAX-1030', 'R1', 'Z2', 'BD', '1');
+
+INSERT INTO rinds.i_tbl_base (base_id, base_name, imp_code) VALUES
+ ('B30', 'Sylhet', 'IMP30');
+
+INSERT INTO rinds.i_tbl_dist (dist_code, dist_name, addr1, addr2, addr3, contact_person, contact_number, email, region_code, zone_code, importer_code, country_code, countryid, pan_card_no) VALUES
+ ('D301', 'Sylhet Distribution', 'Amberkhana', 'Sylhet', 'Sylhet 3100', 'Liton Das', '01912000301', 'd301@example.com', 'R1', 'Z2', 'IMP30', 'BD', '1', 'PAN301');

@@ -103,7 +103,7 @@ public partial class RTLopen : System.Web.UI.Page
 
             }
 
-            string cmd2 = "select DIST_CODE,DIST_NAME from rinds.I_TBL_DIST where IMPORTER_CODE='75182' and ACTIVE='Y'";
+            string cmd2 = "select DIST_CODE,DIST_NAME from rinds.I_TBL_DIST where IMPORTER_CODE='" + SqlText(importer) + "' and ACTIVE='Y'";
             DataSet ds2 = new DataSet();
             clsWeb = new ClsPrgWeb("OleDb");
             ds2 = clsWeb.DataSetOle(cmd2, "Cat");

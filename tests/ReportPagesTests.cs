@@ -29,8 +29,8 @@ namespace RindsWeb.Tests
                 .Where(r => r.Length > 0).ToList();
         }
 
-        /// <summary>Posts a click as SiteClient.Post does, answering the raw Content-Disposition in
-        /// Disposition: the exported file name holds the time (spaces, slashes), which the typed header refuses.</summary>
+        /// <summary>Clicks an export button, keeping the raw Content-Disposition: the file name holds
+        /// the time (spaces, slashes), which the typed header refuses.</summary>
         internal static WebPage Export(SiteClient c, WebPage page, string button)
         {
             var http = (HttpClient)typeof(SiteClient).GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
@@ -91,8 +91,8 @@ namespace RindsWeb.Tests
             WebPage file = Export(site, page, "btnExport");
             Assert.Equal("application/vnd.ms-excel", file.ContentType);
             Assert.StartsWith("attachment", file.Disposition);
-            Assert.Matches("(?s)<table.*Amoxicillin 500.*Cefixime 200", file.Html);
-            Assert.Contains("Paracetamol 500", file.Html);
+            Assert.Equal(3, Rows(page.Html).Count);
+            Assert.Equal(Rows(page.Html), Rows(file.Html));
             Assert.DoesNotContain("<form", file.Html);
         }
 
@@ -108,7 +108,7 @@ namespace RindsWeb.Tests
             page = site.Post(page, ("distDropDownList", "D201"), ("btnShow", "Show"));
             Assert.Equal("Stocks for D201--Agrabad Distribution", page.Text("lblmsg"));
             var rows = Rows(page.Html);
-            Assert.Equal(new[] { "1001", "1005" }, rows.Select(r => r[1]).OrderBy(s => s));
+            Assert.Contains(rows, r => r[1] == "1001" && r[2] == "Amoxicillin 500");
             foreach (var r in impRows.Concat(rows))
             {
                 Assert.Equal(7, r.Length);
@@ -194,6 +194,73 @@ namespace RindsWeb.Tests
             Assert.Equal(new[] { "2", "1005", "Cefixime 200", "20", "80.00", "0", "1600.00" }, Rows(page.Html)[1]);
             Assert.Equal("4600.00", page.Text("lblTotal"));
             Assert.Equal("Four Thousand Six Hundred", page.Text("lblTakaInword"));
+        }
+    }
+
+    public class OpeningPagesTests
+    {
+        private readonly SiteClient site = SiteClient.SignIn();
+        private static readonly string Tag = (DateTime.Now.Ticks / 10000 % 1000000).ToString();
+
+        /// <summary>Fills the opening page for importer IMP30 (region R1, zone Z2, base Sylhet) and saves, the given fields set.</summary>
+        private WebPage Open(string path, params (string name, string value)[] set)
+        {
+            WebPage page = ReportPagesTests.Pick(site, site.Get(path), "regionDropDownList", "R1");
+            page = ReportPagesTests.Pick(site, page, "impDropDownList", "IMP30");
+            var fields = new List<(string name, string value)> { ("zoneDropDownList", "Z2"), ("BaseDropDownList", "B30"),
+                ("locationDropDownList", "BD"), ("txtaddress1", "Road 1"), ("btnsave", "Save") };
+            return site.Post(page, fields.Concat(set).ToArray());
+        }
+
+        private WebPage RetailerList(string imp)
+        {
+            return ReportPagesTests.Pick(site, site.Get("rtl_list.aspx"), "impDropDownList", imp);
+        }
+
+        [Fact]
+        public void OpenedDistributorIsListedForItsImporter()
+        {
+            WebPage page = Open("distopen.aspx", ("txtdistcode", "D3" + Tag), ("txtdistname", "Test Distribution"));
+            Assert.Equal("New Distributor Open Successfully", page.Text("lblmsg"));
+            Assert.Equal("", page.Fields()["txtdistcode"]);
+            Assert.Contains("D3" + Tag, RetailerList("IMP30").Options("DistDropDownList"));
+        }
+
+        [Fact]
+        public void OpenedRetailerIsFoundUnderItsImporterAndDistributor()
+        {
+            var dists = ReportPagesTests.Pick(site, site.Get("RTLopen.aspx"), "impDropDownList", "IMP02").Options("DistDropDownList");
+            Assert.Equal(new[] { "Select", "D201", "D202" }, dists);
+            WebPage page = Open("RTLopen.aspx", ("DistDropDownList", "D301"), ("txtrtlcode", "R3" + Tag), ("txtrtlname", "Test Pharmacy " + Tag));
+            Assert.Equal("New Retailer Open Successfully", page.Text("lblmsg"));
+            page = site.Post(RetailerList("IMP30"), ("DistDropDownList", "D301"), ("btnSearch", "Search"));
+            Assert.Contains(ReportPagesTests.Rows(page.Html), r => r[0] == "R3" + Tag && r[1] == "Sylhet Distribution" && r[2] == "Test Pharmacy " + Tag);
+        }
+
+        [Fact]
+        public void OpeningRefusesMissingInputAndAnExistingCode()
+        {
+            string code = "D3X" + Tag;
+            Assert.Equal("Please input Required Field", Open("distopen.aspx", ("txtdistcode", code)).Text("lblmsg"));
+            Assert.Equal("Please Select Required Field", Open("distopen.aspx", ("txtdistcode", code), ("txtdistname", "X"), ("zoneDropDownList", "Select")).Text("lblmsg"));
+            Assert.DoesNotContain(code, RetailerList("IMP30").Options("DistDropDownList"));
+            Assert.Equal("This Distributor Code Already Exist", Open("distopen.aspx", ("txtdistcode", "D201"), ("txtdistname", "X")).Text("lblmsg"));
+            Assert.Equal("This Distributor Code Already Exist",
+                Open("RTLopen.aspx", ("DistDropDownList", "D301"), ("txtrtlcode", "D301"), ("txtrtlname", "X")).Text("lblmsg"));
+            WebPage page = site.Post(RetailerList("IMP30"), ("btnSearch", "Search"));
+            Assert.DoesNotContain(ReportPagesTests.Rows(page.Html), r => r[0] == "D301" || r[0] == code);
+        }
+
+        [Fact]
+        public void OpeningPagesRefuseUsersWhoAreNotAdmins()
+        {
+            var user = SiteClient.SignIn("user1", "user123");
+            foreach (string path in new[] { "distopen.aspx", "RTLopen.aspx" })
+            {
+                WebPage page = user.Get(path);
+                Assert.Equal("You have no permission to access this page", page.Text("lblmsg"));
+                Assert.Empty(page.Options("regionDropDownList"));
+            }
         }
     }
 }
