@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Net.Http;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Web;
 using Xunit;
@@ -27,18 +25,6 @@ namespace RindsWeb.Tests
                 .Select(r => Regex.Matches(r.Groups[1].Value, "(?s)<td[^>]*>(.*?)</td>").Cast<Match>()
                     .Select(d => HttpUtility.HtmlDecode(Regex.Replace(d.Groups[1].Value, "<[^>]*>", "")).Trim()).ToArray())
                 .Where(r => r.Length > 0).ToList();
-        }
-
-        /// <summary>Clicks an export button, keeping the raw Content-Disposition: the file name holds
-        /// the time (spaces, slashes), which the typed header refuses.</summary>
-        internal static WebPage Export(SiteClient c, WebPage page, string button)
-        {
-            var http = (HttpClient)typeof(SiteClient).GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
-            var fields = page.Fields();
-            fields[button] = "Export";
-            HttpContent content = http.PostAsync(page.Url, new FormUrlEncodedContent(fields)).Result.Content;
-            return new WebPage { ContentType = content.Headers.ContentType.MediaType, Html = content.ReadAsStringAsync().Result,
-                Disposition = string.Join(";", content.Headers.GetValues("Content-Disposition")) };
         }
 
         private static decimal Dec(string s) { return decimal.Parse(s, CultureInfo.InvariantCulture); }
@@ -88,7 +74,7 @@ namespace RindsWeb.Tests
         public void SalesReportExportsTheGridAsExcel()
         {
             WebPage page = ShowSales("IMP02", "01/06/2026", "20/06/2026");
-            WebPage file = Export(site, page, "btnExport");
+            WebPage file = site.Post(page, ("btnExport", "Export"));
             Assert.Equal("application/vnd.ms-excel", file.ContentType);
             Assert.StartsWith("attachment", file.Disposition);
             Assert.Equal(3, Rows(page.Html).Count);
@@ -114,7 +100,7 @@ namespace RindsWeb.Tests
                 Assert.Equal(7, r.Length);
                 Assert.Equal(Math.Round(Dec(r[4]) * Dec(r[5]) / 1000, 2), Dec(r[6]));
             }
-            WebPage file = Export(site, page, "btnExport");
+            WebPage file = site.Post(page, ("btnExport", "Export"));
             Assert.Equal("application/vnd.ms-excel", file.ContentType);
             Assert.StartsWith("attachment", file.Disposition);
             Assert.Equal(rows.Select(r => r[1]), Rows(file.Html).Select(r => r[1]));

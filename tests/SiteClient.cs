@@ -142,7 +142,7 @@ namespace RindsWeb.Tests
                 Url = request.RequestUri.IsAbsoluteUri ? request.RequestUri : new Uri(BaseUrl, request.RequestUri),
                 Location = response.Headers.Location == null ? null : response.Headers.Location.ToString(),
                 ContentType = content.Headers.ContentType == null ? null : content.Headers.ContentType.MediaType,
-                Disposition = content.Headers.ContentDisposition == null ? null : content.Headers.ContentDisposition.ToString(),
+                Disposition = content.Headers.TryGetValues("Content-Disposition", out var disposition) ? string.Join(";", disposition) : null,
                 Html = content.ReadAsStringAsync().Result
             };
         }
