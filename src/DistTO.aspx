@@ -63,7 +63,7 @@
 </head>
 <body>
 <form id="form1" runat="server">
-    <asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
+    <asp:ScriptManager runat="server" EnablePageMethods="true" />
     <h2>Distributor transfer out</h2>
     <p>Country <asp:Label ID="txtAreaCode" runat="server" /></p>
     <asp:UpdatePanel ID="Upnl" runat="server">

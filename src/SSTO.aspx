@@ -62,7 +62,7 @@
 </head>
 <body>
 <form id="form1" runat="server">
-    <asp:ScriptManager ID="ScriptManager1" runat="server" EnablePageMethods="true" />
+    <asp:ScriptManager runat="server" EnablePageMethods="true" />
     <h2>SS transfer out</h2>
     <p>Country <asp:Label ID="txtAreaCode" runat="server" /></p>
     <p><asp:Label ID="lblError" runat="server" ForeColor="Red" /></p>
