@@ -33,8 +33,6 @@
             PageMethods.CheckQty(document.getElementById("stock").innerText || "0", val("qty"), function (answer) { show("itemMsg", answer); }, fail);
         }
         function add() {
-            if (chosen("distDropDownList") == "" || chosen("retailDropDownList") == "") { show("msg", "Please select distributor and retailer"); return; }
-            if (item[0] != val("itemCode")) { show("msg", "Please choose an item"); return; }
             PageMethods.SaveImpTO(chosen("distDropDownList"), chosen("retailDropDownList"), item[0], item[1], val("qty"), val("samQty"),
                 item[3], item[6], item[7], val("trnDate"), item[8], function (answer) {
                     show("msg", answer);

@@ -18,7 +18,6 @@
             }, fail);
         }
         function receive() {
-            if (chosen("ssDropDownList") == "" || chosen("TrnNoDropDownList") == "") { document.getElementById("msg").innerText = "Please select SS and transfer no"; return; }
             PageMethods.SaveY(chosen("TrnNoDropDownList"), chosen("ssDropDownList"), function (answer) {
                 document.getElementById("msg").innerText = answer;
                 var list = document.getElementById("TrnNoDropDownList");

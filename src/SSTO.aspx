@@ -32,8 +32,6 @@
             PageMethods.CheckQty(document.getElementById("stock").innerText || "0", val("qty"), function (answer) { show("itemMsg", answer); }, fail);
         }
         function add() {
-            if (chosen("ssDropDownList") == "" || chosen("distDropDownList") == "") { show("msg", "Please select SS and distributor"); return; }
-            if (item[0] != val("itemCode")) { show("msg", "Please choose an item"); return; }
             PageMethods.SaveImpTO(chosen("ssDropDownList"), chosen("distDropDownList"), item[0], item[1], val("qty"), val("samQty"),
                 item[3], item[6], item[7], val("trnDate"), item[8], function (answer) {
                     show("msg", answer);
