@@ -12,12 +12,6 @@ namespace RindsWeb.Tests
     {
         private readonly SiteClient site = SiteClient.SignIn();
 
-        /// <summary>Chooses a value in an AutoPostBack list.</summary>
-        internal static WebPage Pick(SiteClient c, WebPage page, string list, string value)
-        {
-            return c.Post(page, ("__EVENTTARGET", list), (list, value));
-        }
-
         /// <summary>The cell texts of each table row that has cells (td).</summary>
         internal static List<string[]> Rows(string html)
         {
@@ -32,7 +26,7 @@ namespace RindsWeb.Tests
         [Fact]
         public void RetailerListSearchesByImporterAndDistributor()
         {
-            WebPage page = Pick(site, site.Get("rtl_list.aspx"), "impDropDownList", "IMP02");
+            WebPage page = site.Pick(site.Get("rtl_list.aspx"), "impDropDownList", "IMP02");
             Assert.Equal(new[] { "", "D201", "D202" }, page.Options("DistDropDownList"));
             page = site.Post(page, ("DistDropDownList", "D202"), ("btnSearch", "Search"));
             Assert.Matches("(?s)RT2021.*Halishahar Distribution.*Port Medicine Store.*Chattogram Region.*Chattogram City", page.Html);
@@ -42,11 +36,11 @@ namespace RindsWeb.Tests
         [Fact]
         public void RetailerListDropsDistributorsOfThePreviousImporter()
         {
-            WebPage page = Pick(site, site.Get("rtl_list.aspx"), "impDropDownList", "IMP02");
+            WebPage page = site.Pick(site.Get("rtl_list.aspx"), "impDropDownList", "IMP02");
             page = site.Post(page, ("DistDropDownList", "D201"));
-            page = Pick(site, page, "impDropDownList", "IMP03");
+            page = site.Pick(page, "impDropDownList", "IMP03");
             Assert.Empty(page.Options("DistDropDownList"));
-            page = Pick(site, page, "impDropDownList", "");
+            page = site.Pick(page, "impDropDownList", "");
             page = site.Post(page, ("btnSearch", "Search"));
             Assert.Contains("RT1011", page.Html);
             Assert.Contains("RT2021", page.Html);
@@ -85,7 +79,7 @@ namespace RindsWeb.Tests
         [Fact]
         public void StockReportShowsImporterThenDistributorStockWithValues()
         {
-            WebPage page = Pick(site, site.Get("Stock_Report.aspx"), "impDropDownList", "IMP02");
+            WebPage page = site.Pick(site.Get("Stock_Report.aspx"), "impDropDownList", "IMP02");
             Assert.Equal(new[] { "Select", "D201", "D202" }, page.Options("distDropDownList"));
             page = site.Post(page, ("btnShow", "Show"));
             Assert.Equal("Stocks for IMP02--Beta Traders", page.Text("lblmsg"));
@@ -110,7 +104,7 @@ namespace RindsWeb.Tests
         public void StockReportHidesRateAndValueWithoutPrms()
         {
             var user = SiteClient.SignIn("user1", "user123");
-            WebPage page = Pick(user, user.Get("Stock_Report.aspx"), "impDropDownList", "IMP02");
+            WebPage page = user.Pick(user.Get("Stock_Report.aspx"), "impDropDownList", "IMP02");
             page = user.Post(page, ("btnShow", "Show"));
             Assert.Contains(">Qty</th>", page.Html);
             Assert.DoesNotContain(">Rate</th>", page.Html);
@@ -121,7 +115,7 @@ namespace RindsWeb.Tests
         [Fact]
         public void ClassWiseReportSumsClassesOfTheZonesImporter()
         {
-            WebPage page = Pick(site, site.Get("ClassWiseRpt.aspx"), "zoneDownList", "Z3");
+            WebPage page = site.Pick(site.Get("ClassWiseRpt.aspx"), "zoneDownList", "Z3");
             Assert.Equal(new[] { "", "IMP02" }, page.Options("impDropDownList"));
             page = site.Post(page, ("impDropDownList", "IMP02"), ("txtfromdate", "01/06/2026"), ("txttodate", "20/06/2026"), ("btnShow", "Show"));
             var rows = Rows(page.Html);
@@ -145,7 +139,7 @@ namespace RindsWeb.Tests
         [Fact]
         public void SrWiseReportListsSrsThenTheChosenSrsItems()
         {
-            WebPage page = Pick(site, site.Get("srwiserpt.aspx"), "impDropDownList", "IMP02");
+            WebPage page = site.Pick(site.Get("srwiserpt.aspx"), "impDropDownList", "IMP02");
             Assert.Equal(new[] { "", "Agrabad", "Halishahar" }, page.Options("baseDropDownList"));
             page = site.Post(page, ("txtfromdate", "01/06/2026"), ("txttodate", "20/06/2026"), ("btnShow", "Show"));
             Assert.Equal(new[] { "Agrabad", "G1", "Faruk Hossain", "SR05", "50", "4.60", "" }, Rows(page.Html)[0]);
@@ -191,8 +185,8 @@ namespace RindsWeb.Tests
         /// <summary>Fills the opening page for importer IMP30 (region R1, zone Z2, base Sylhet) and saves, the given fields set.</summary>
         private WebPage Open(string path, params (string name, string value)[] set)
         {
-            WebPage page = ReportPagesTests.Pick(site, site.Get(path), "regionDropDownList", "R1");
-            page = ReportPagesTests.Pick(site, page, "impDropDownList", "IMP30");
+            WebPage page = site.Pick(site.Get(path), "regionDropDownList", "R1");
+            page = site.Pick(page, "impDropDownList", "IMP30");
             var fields = new List<(string name, string value)> { ("zoneDropDownList", "Z2"), ("BaseDropDownList", "B30"),
                 ("locationDropDownList", "BD"), ("txtaddress1", "Road 1"), ("btnsave", "Save") };
             return site.Post(page, fields.Concat(set).ToArray());
@@ -200,7 +194,7 @@ namespace RindsWeb.Tests
 
         private WebPage RetailerList(string imp)
         {
-            return ReportPagesTests.Pick(site, site.Get("rtl_list.aspx"), "impDropDownList", imp);
+            return site.Pick(site.Get("rtl_list.aspx"), "impDropDownList", imp);
         }
 
         [Fact]
@@ -215,7 +209,7 @@ namespace RindsWeb.Tests
         [Fact]
         public void OpenedRetailerIsFoundUnderItsImporterAndDistributor()
         {
-            var dists = ReportPagesTests.Pick(site, site.Get("RTLopen.aspx"), "impDropDownList", "IMP02").Options("DistDropDownList");
+            var dists = site.Pick(site.Get("RTLopen.aspx"), "impDropDownList", "IMP02").Options("DistDropDownList");
             Assert.Equal(new[] { "Select", "D201", "D202" }, dists);
             WebPage page = Open("RTLopen.aspx", ("DistDropDownList", "D301"), ("txtrtlcode", "R3" + Tag), ("txtrtlname", "Test Pharmacy " + Tag));
             Assert.Equal("New Retailer Open Successfully", page.Text("lblmsg"));

@@ -119,6 +119,12 @@ namespace RindsWeb.Tests
             return Send(request);
         }
 
+        /// <summary>Chooses a value in an AutoPostBack list, as a browser's change of the list posts it back.</summary>
+        public WebPage Pick(WebPage page, string list, string value)
+        {
+            return Post(page, ("__EVENTTARGET", list), (list, value));
+        }
+
         /// <summary>Calls a page's web method as the PageMethods proxy does; returns its "d".</summary>
         public object Call(string path, string method, object args)
         {

@@ -65,7 +65,7 @@ namespace RindsWeb.Tests
             var client = SiteClient.SignIn();
             WebPage page = client.Get("Contribution.aspx");
             Assert.Equal("admin", page.Text("txtAreaCode"));
-            page = client.Post(page, ("__EVENTTARGET", "impDropDownList"), ("impDropDownList", "IMP02"));
+            page = client.Pick(page, "impDropDownList", "IMP02");
             Assert.Equal("IMP02", page.Text("txtImporterCode"));
             page = client.Post(page, ("txtfromdate", "01/06/2026"), ("txttodate", "30/06/2026"), ("btnShow", "Show"));
             Assert.Contains("Beta Traders", page.Text("lblmsg"));

@@ -35,7 +35,7 @@ namespace RindsWeb.Tests
             var c = SiteClient.SignIn();
             WebPage page = Choose(c, "SSTO.aspx", ("impDropDownList", "IMP02"), ("ssDropDownList", "SS02"));
             Assert.Contains("D202", page.Options("distDropDownList"));
-            Assert.Equal("D202", c.Post(page, ("__EVENTTARGET", "distDropDownList"), ("distDropDownList", "D202")).Fields()["distDropDownList"]);
+            Assert.Equal("D202", c.Pick(page, "distDropDownList", "D202").Fields()["distDropDownList"]);
             AddListDeleteSave(c, "SSTO.aspx", "sscode", SsToD202, Args("sscode", "SS02", "distcode", "D202", "status", "N"), Args("sscode", "SS02", "distcode", "D202"));
         }
 
@@ -45,7 +45,7 @@ namespace RindsWeb.Tests
             var c = SiteClient.SignIn();
             WebPage page = Choose(c, "DistTO.aspx", ("impDropDownList", "IMP02"), ("distDropDownList", "D202"));
             Assert.Contains("RT2021", page.Options("retailDropDownList"));
-            Assert.Equal("RT2021", c.Post(page, ("__EVENTTARGET", "retailDropDownList"), ("retailDropDownList", "RT2021")).Fields()["retailDropDownList"]);
+            Assert.Equal("RT2021", c.Pick(page, "retailDropDownList", "RT2021").Fields()["retailDropDownList"]);
             AddListDeleteSave(c, "DistTO.aspx", "distcode", D202ToRt2021, Args("distcode", "D202", "rtlcode", "RT2021", "status", "N", "impcode", "BD"),
                 Args("distcode", "D202", "rtlcode", "RT2021", "RefNo", "REF-6"));
         }
@@ -116,7 +116,7 @@ namespace RindsWeb.Tests
         private static WebPage Choose(SiteClient c, string path, params (string list, string value)[] picks)
         {
             WebPage page = c.Get(path);
-            foreach (var p in picks) page = c.Post(page, ("__EVENTTARGET", p.list), (p.list, p.value));
+            foreach (var p in picks) page = c.Pick(page, p.list, p.value);
             return page;
         }
 
