@@ -75,7 +75,6 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
     {
 
         string trno = txtTransactionNo.Text;
-        ViewState["TrnNo"] = trno.ToString();
         string impcode = impDropDownList.SelectedValue.ToString();
         if (impcode == "Select" || impcode == "")
         {
@@ -93,6 +92,7 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
         ds = clsWeb.DataSetOle(SQLString, "Cat");
         if (ds.Tables[0].Rows.Count > 0)
         {
+            ViewState["TrnNo"] = trno.ToString();
             rpt.DataSource = ds;
             rpt.DataBind();
 
@@ -110,6 +110,8 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
         }
         else
         {
+            rpt.DataSource = ds;
+            rpt.DataBind();
             txttotalqty.Visible = false;
             lbltotalqty.Visible = false;
             lblError.Text = "No data Found";

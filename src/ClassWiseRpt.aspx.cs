@@ -169,6 +169,8 @@ order by ic.CLASS_NAME asc";
         }
         else
         {
+            rpt2.DataSource = "";
+            rpt2.DataBind();
             txttotalqty.Visible = false;
             lbltotalqty.Visible = false;
             txttotalvalue.Visible = false;

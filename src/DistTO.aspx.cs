@@ -384,7 +384,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
 
                         var IssueQty = Convert.ToInt32(qty) + Convert.ToInt32(sam_qty);
                         var insqty = "insert into RINDS.I_TBL_STK(TRNTYPE,IMPCODE,ITEM_ID,QTY) values('NR','" + SqlText(distcode) + "','" +
-                                     SqlText(itemid) + "','" + IssueQty + "')";
+                                     SqlText(itemid) + "','" + -IssueQty + "')";
                         stock.Add(insqty);
                         if (stock.Count > 0)
                         {

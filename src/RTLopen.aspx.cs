@@ -250,7 +250,7 @@ public partial class RTLopen : System.Web.UI.Page
         p.rtlcode = txtrtlcode.Text;
         p.rtlname = txtrtlname.Text;
         p.addrs1 = txtaddress1.Text;
-        p.addrs2 = BaseDropDownList.SelectedItem.ToString();
+        p.addrs2 = Convert.ToString(BaseDropDownList.SelectedItem);
         p.addrs3 = txtaddress3.Text;
         p.contactperson = txtcontactperson.Text;
         p.email = txtemail.Text;
@@ -262,7 +262,7 @@ public partial class RTLopen : System.Web.UI.Page
         string countryid = Session["COUNTRYID"].ToString();
 
         p.PanCard = txtPanCard.Text;
-        if (p.rtlcode == "" || p.rtlname == "" || p.addrs1 == "" || p.addrs2=="")
+        if (p.rtlcode == "" || p.rtlname == "" || p.addrs1 == "" || p.addrs2=="" || p.addrs2 == "Select")
         {
             lblmsg.Text = "Please input Required Field";
             lblmsg.Visible = true;
@@ -270,7 +270,7 @@ public partial class RTLopen : System.Web.UI.Page
             lblmsg.BackColor = System.Drawing.Color.Red;
             return;
         }
-        if (p.regioncode == "Select" || p.zonecode == "Select" || p.importer == "Select" || p.distributor == "Select" || location=="")
+        if (p.regioncode == "Select" || p.zonecode == "Select" || p.importer == "Select" || p.distributor == "Select" || location=="" || location == "Select")
         {
             lblmsg.Text = "Please Select Required Field";
             lblmsg.Visible = true;
@@ -278,14 +278,14 @@ public partial class RTLopen : System.Web.UI.Page
             lblmsg.BackColor = System.Drawing.Color.Red;
             return;
         }
-        string cmst = "select DIST_CODE from RINDS.I_TBL_DIST where DIST_CODE='" + SqlText(p.rtlcode) + "'";
+        string cmst = "select RETL_CODE from RINDS.I_TBL_RETL where RETL_CODE='" + SqlText(p.rtlcode) + "'";
         DataSet dsx = new DataSet();
         clsWeb = new ClsPrgWeb("OleDb");
         dsx = clsWeb.DataSetOle(cmst, "Cat");
         int mradd = dsx.Tables[0].Rows.Count;
         if (mradd > 0)
         {
-            lblmsg.Text = "This Distributor Code Already Exist";
+            lblmsg.Text = "This Retailer Code Already Exist";
             lblmsg.Visible = true;
             lblmsg.ForeColor = System.Drawing.Color.White;
             lblmsg.BackColor = System.Drawing.Color.Red;

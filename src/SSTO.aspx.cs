@@ -340,7 +340,7 @@ public partial class SSTO : System.Web.UI.Page
                     else
                     {
                         ArrayList msgcollction = new ArrayList();
-                        int mqty = Convert.ToInt32(qty) + Convert.ToInt32(sam_qty);
+                        int mqty = -(Convert.ToInt32(qty) + Convert.ToInt32(sam_qty));
 
                         string qry1 = "insert into RINDS.I_TBL_STK(TRNTYPE,IMPCODE,ITEM_ID,QTY) values('NR','" + Esc(sscode) + "','" + Esc(itemid) + "','" + mqty + "')";
                         msgcollction.Add(qry1);

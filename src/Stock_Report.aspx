@@ -9,7 +9,7 @@
     <asp:Label ID="lblError" runat="server" />
     <br />
     Importer <asp:DropDownList ID="impDropDownList" runat="server" AutoPostBack="true" OnSelectedIndexChanged="impDropDownList_SelectedIndexChanged" />
-    Distributor <asp:DropDownList ID="distDropDownList" runat="server" />
+    Distributor <asp:DropDownList ID="distDropDownList" runat="server" AutoPostBack="true" OnSelectedIndexChanged="distDropDownList_SelectedIndexChanged" />
     <asp:Button ID="btnShow" runat="server" Text="Show" OnClick="btnShow_Click" />
     <asp:Button ID="btnExport" runat="server" Text="Export" OnClick="btnExport_Click" />
     <br />

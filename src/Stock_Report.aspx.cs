@@ -92,7 +92,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
     {
         btnExport.Visible = false;
         lblmsg.Text = ""; lblmsg1.Text = "";
-        GridView1.DataSource = ""; GridView1.DataBind();
+        GridView1.DataSource = null; GridView1.DataBind();
     }
 
     protected void btnShow_Click(object sender, EventArgs e)

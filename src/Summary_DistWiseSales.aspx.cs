@@ -103,6 +103,7 @@ public partial class Summary_DistWiseSales : System.Web.UI.Page
         {
             rpt2.DataSource = ds1;
             rpt2.DataBind();
+            lblError.Text = "";
 
         }
         else

@@ -209,7 +209,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
         openDist.distcode = txtdistcode.Text;
         openDist.distname = txtdistname.Text;
         openDist.addrs1 = txtaddress1.Text;
-        openDist.addrs2 = BaseDropDownList.SelectedItem.ToString();
+        openDist.addrs2 = Convert.ToString(BaseDropDownList.SelectedItem);
         openDist.addrs3 = txtaddress3.Text;
         openDist.contactperson = txtcontactperson.Text;
         openDist.email = txtemail.Text;
@@ -220,7 +220,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
         string countryId = Session["COUNTRYID"].ToString();  
         openDist.PanCard = txtPanCard.Text;
 
-        if (openDist.distcode == "" || openDist.distname == "" || openDist.addrs1 == "" || openDist.addrs2 == "")
+        if (openDist.distcode == "" || openDist.distname == "" || openDist.addrs1 == "" || openDist.addrs2 == "" || openDist.addrs2 == "Select")
         {
             lblmsg.Text = "Please input Required Field";
             lblmsg.Visible = true;

@@ -149,6 +149,8 @@ order by dt.ADDR2,io.GROUP_NAME";
         }
         else
         {
+            rpt2.DataSource = "";
+            rpt2.DataBind();
             lblError.Text = "No data found";
             txttotalqty.Visible = false;
             lbltotalqty.Visible = false;

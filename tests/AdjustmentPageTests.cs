@@ -79,6 +79,22 @@ namespace RindsWeb.Tests
         }
 
         [Fact]
+        public void SearchThatFindsNothingLeavesNoLinesAndSaveKeepsToTheFoundTransfer()
+        {
+            string[] t0001Line = Lines(Search("IMP01", "T0001")).Single(l => l[0] == "1001");
+            WebPage page = Search("IMP01", "T0901");
+            page = client.Post(page, (Button(page, "1001", "btnEdit"), "Edit"));
+            page = client.Post(page, ("impDropDownList", "IMP02"), ("txtTransactionNo", "T0001"), ("btnSearch", "Search"));
+            Assert.Equal("No data Found", page.Text("lblError"));
+            Assert.Empty(Lines(page));
+
+            page = client.Post(page, ("btnEdit", "Save"));
+            Assert.Equal("Edit Done", page.Text("lblError"));
+            Assert.Contains(Lines(page), l => l[0] == "1001");
+            Assert.Equal(t0001Line.Take(4), Lines(Search("IMP01", "T0001")).Single(l => l[0] == "1001").Take(4));
+        }
+
+        [Fact]
         public void SearchNeedsImporterAndTransactionNo()
         {
             Assert.Equal("Plz Select Importer Code", Search("", "T0001").Text("lblError"));

@@ -101,6 +101,18 @@ namespace RindsWeb.Tests
         }
 
         [Fact]
+        public void StockReportClearsTheShownStockWhenAnotherDistributorIsChosen()
+        {
+            WebPage page = site.Pick(site.Get("Stock_Report.aspx"), "impDropDownList", "IMP01");
+            page = site.Post(site.Pick(page, "distDropDownList", "D101"), ("btnShow", "Show"));
+            Assert.Equal("Stocks for D101--Mirpur Distribution", page.Text("lblmsg"));
+            page = site.Pick(page, "distDropDownList", "D102");
+            Assert.Equal("", page.Text("lblmsg"));
+            Assert.Empty(Rows(page.Html));
+            Assert.DoesNotContain("btnExport", page.Html);
+        }
+
+        [Fact]
         public void StockReportHidesRateAndValueWithoutPrms()
         {
             var user = SiteClient.SignIn("user1", "user123");
@@ -133,6 +145,24 @@ namespace RindsWeb.Tests
             WebPage page = site.Get("ClassWiseRpt.aspx");
             page = site.Post(page, ("txtfromdate", "01/06/2026"), ("btnShow", "Show"));
             Assert.Equal("Plz Select From/To Date", page.Text("lblError"));
+            Assert.Empty(Rows(page.Html));
+        }
+
+        [Fact]
+        public void ClassAndSrWiseReportsClearEarlierRowsWhenNothingIsFound()
+        {
+            WebPage page = site.Get("ClassWiseRpt.aspx");
+            page = site.Post(page, ("txtfromdate", "01/06/2026"), ("txttodate", "30/06/2026"), ("btnShow", "Show"));
+            Assert.Equal(3, Rows(page.Html).Count);
+            page = site.Post(page, ("txtfromdate", "01/01/2025"), ("txttodate", "31/01/2025"), ("btnShow", "Show"));
+            Assert.Equal("No data found", page.Text("lblError"));
+            Assert.Empty(Rows(page.Html));
+
+            page = site.Pick(site.Get("srwiserpt.aspx"), "impDropDownList", "IMP01");
+            page = site.Post(page, ("txtfromdate", "01/05/2026"), ("txttodate", "30/06/2026"), ("btnShow", "Show"));
+            Assert.NotEmpty(Rows(page.Html));
+            page = site.Post(page, ("txtfromdate", "01/01/2025"), ("txttodate", "31/01/2025"), ("btnShow", "Show"));
+            Assert.Equal("No data found", page.Text("lblError"));
             Assert.Empty(Rows(page.Html));
         }
 
@@ -225,10 +255,19 @@ namespace RindsWeb.Tests
             Assert.Equal("Please Select Required Field", Open("distopen.aspx", ("txtdistcode", code), ("txtdistname", "X"), ("zoneDropDownList", "Select")).Text("lblmsg"));
             Assert.DoesNotContain(code, RetailerList("IMP30").Options("DistDropDownList"));
             Assert.Equal("This Distributor Code Already Exist", Open("distopen.aspx", ("txtdistcode", "D201"), ("txtdistname", "X")).Text("lblmsg"));
-            Assert.Equal("This Distributor Code Already Exist",
-                Open("RTLopen.aspx", ("DistDropDownList", "D301"), ("txtrtlcode", "D301"), ("txtrtlname", "X")).Text("lblmsg"));
+            Assert.Equal("This Retailer Code Already Exist",
+                Open("RTLopen.aspx", ("DistDropDownList", "D301"), ("txtrtlcode", "RT1011"), ("txtrtlname", "X")).Text("lblmsg"));
+            Assert.Equal("Please Select Required Field",
+                Open("RTLopen.aspx", ("DistDropDownList", "D301"), ("txtrtlcode", code), ("txtrtlname", "X"), ("locationDropDownList", "Select")).Text("lblmsg"));
+            foreach (string path in new[] { "distopen.aspx", "RTLopen.aspx" })
+            {
+                var fields = new[] { ("txtdistcode", code), ("txtrtlcode", code), ("txtdistname", "X"), ("txtrtlname", "X"), ("txtaddress1", "Road 1"), ("btnsave", "Save") };
+                Assert.Equal("Please input Required Field", site.Post(site.Get(path), fields).Text("lblmsg"));
+                Assert.Equal("Please input Required Field", Open(path, fields.Concat(new[] { ("BaseDropDownList", "Select") }).ToArray()).Text("lblmsg"));
+            }
+            Assert.DoesNotContain(code, RetailerList("IMP30").Options("DistDropDownList"));
             WebPage page = site.Post(RetailerList("IMP30"), ("btnSearch", "Search"));
-            Assert.DoesNotContain(ReportPagesTests.Rows(page.Html), r => r[0] == "D301" || r[0] == code);
+            Assert.DoesNotContain(ReportPagesTests.Rows(page.Html), r => r[0] == code);
         }
 
         [Fact]

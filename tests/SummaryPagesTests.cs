@@ -57,6 +57,9 @@ namespace RindsWeb.Tests
             page = client.Post(page, ("impDropDownList", "IMP03"), ("btnShowMonth", "Show"));
             Assert.Equal("No data found", page.Text("lblError"));
             Assert.DoesNotContain("Agrabad Distribution", page.Html);
+            page = client.Post(page, ("impDropDownList", "IMP02"), ("btnShowMonth", "Show"));
+            Assert.Contains("Agrabad Distribution", page.Html);
+            Assert.Equal("", page.Text("lblError"));
         }
 
         [Fact]

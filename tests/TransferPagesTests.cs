@@ -51,6 +51,21 @@ namespace RindsWeb.Tests
         }
 
         [Fact]
+        public void SendingAnItemWithoutAStockRowTakesItOffTheSender()
+        {
+            var c = SiteClient.SignIn();
+            // On the sample data SS01 and D101 hold no stock row of item 1004.
+            foreach (var (page, ownerArg, who) in new[] { ("SSTO.aspx", "sscode", Args("sscode", "SS01", "distid", "D101")),
+                ("DistTO.aspx", "distcode", Args("distcode", "D101", "rtlcode", "RT1011")) })
+            {
+                string owner = (string)who[ownerArg];
+                int before = Stock(c, page, ownerArg, owner, "1004");
+                Assert.Equal("Add Successful!", c.Call(page, "SaveImpTO", Line(who, "1004", "Vitamin C 250", "1")));
+                Assert.Equal(before - 1, Stock(c, page, ownerArg, owner, "1004"));
+            }
+        }
+
+        [Fact]
         public void UnknownItemIsInvalidAndCannotBeAdded()
         {
             var c = SiteClient.SignIn();
