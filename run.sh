@@ -8,7 +8,7 @@ mode=${1:-start}
 top=$(cd "$(dirname "$0")" && pwd)
 port=${PORT:-8080}
 fcgi_port=${FCGI_PORT:-9000}
-db=${RINDS_DB:-rinds}
+db=rinds
 work=$(mktemp -d /tmp/rinds.XXXXXX)
 chmod 755 "$work"
 pids=()
