@@ -253,12 +253,6 @@ namespace RindsWeb.Tests
             string code = "D3X" + Tag;
             Assert.Equal("Please input Required Field", Open("distopen.aspx", ("txtdistcode", code)).Text("lblmsg"));
             Assert.Equal("Please Select Required Field", Open("distopen.aspx", ("txtdistcode", code), ("txtdistname", "X"), ("zoneDropDownList", "Select")).Text("lblmsg"));
-            Assert.DoesNotContain(code, RetailerList("IMP30").Options("DistDropDownList"));
-            Assert.Equal("This Distributor Code Already Exist", Open("distopen.aspx", ("txtdistcode", "D201"), ("txtdistname", "X")).Text("lblmsg"));
-            Assert.Equal("This Retailer Code Already Exist",
-                Open("RTLopen.aspx", ("DistDropDownList", "D301"), ("txtrtlcode", "RT1011"), ("txtrtlname", "X")).Text("lblmsg"));
-            Assert.Equal("Please Select Required Field",
-                Open("RTLopen.aspx", ("DistDropDownList", "D301"), ("txtrtlcode", code), ("txtrtlname", "X"), ("locationDropDownList", "Select")).Text("lblmsg"));
             foreach (string path in new[] { "distopen.aspx", "RTLopen.aspx" })
             {
                 var fields = new[] { ("txtdistcode", code), ("txtrtlcode", code), ("txtdistname", "X"), ("txtrtlname", "X"), ("txtaddress1", "Road 1"), ("btnsave", "Save") };
@@ -266,6 +260,11 @@ namespace RindsWeb.Tests
                 Assert.Equal("Please input Required Field", Open(path, fields.Concat(new[] { ("BaseDropDownList", "Select") }).ToArray()).Text("lblmsg"));
             }
             Assert.DoesNotContain(code, RetailerList("IMP30").Options("DistDropDownList"));
+            Assert.Equal("This Distributor Code Already Exist", Open("distopen.aspx", ("txtdistcode", "D201"), ("txtdistname", "X")).Text("lblmsg"));
+            Assert.Equal("This Retailer Code Already Exist",
+                Open("RTLopen.aspx", ("DistDropDownList", "D301"), ("txtrtlcode", "RT1011"), ("txtrtlname", "X")).Text("lblmsg"));
+            Assert.Equal("Please Select Required Field",
+                Open("RTLopen.aspx", ("DistDropDownList", "D301"), ("txtrtlcode", code), ("txtrtlname", "X"), ("locationDropDownList", "Select")).Text("lblmsg"));
             WebPage page = site.Post(RetailerList("IMP30"), ("btnSearch", "Search"));
             Assert.DoesNotContain(ReportPagesTests.Rows(page.Html), r => r[0] == code);
         }
