@@ -161,6 +161,8 @@ CREATE TABLE rinds.i_tbl_ss_in (
     landing_cost numeric(12,2),
     status       char(1)
 );
+-- A line of an importer transfer (its OID) is received once.
+CREATE UNIQUE INDEX i_tbl_ss_in_oid ON rinds.i_tbl_ss_in (oid);
 
 CREATE TABLE rinds.i_tbl_ss_out (
     oid          varchar(40) PRIMARY KEY,

@@ -34,6 +34,15 @@ public partial class SSTI : System.Web.UI.Page
     {
         return value == null ? "" : value.Replace("'", "''");
     }
+    // Page methods skip Page_Load, so each one checks the sign-in itself.
+    private static void CheckSignIn()
+    {
+        HttpSessionState session = HttpContext.Current.Session;
+        if (session == null || session["username"] == null || session["username"].ToString() == "Null" || session["username"].ToString() == "")
+        {
+            throw new UnauthorizedAccessException("Please sign in");
+        }
+    }
     protected void Page_Load(object sender, EventArgs e)
     {
         if (Session["username"] == null || Session["username"].ToString() == "Null" || Session["username"].ToString() == "")
@@ -111,8 +120,9 @@ public partial class SSTI : System.Web.UI.Page
             }
 
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            lblError.Text = ex.Message;
         }
     }
     protected void ssDropDownList_SelectedIndexChanged(object sender, EventArgs e)
@@ -152,9 +162,10 @@ public partial class SSTI : System.Web.UI.Page
             lblError.Text = "There is no Transaction";
         }
     }
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static List<Zone> LoadDR(string sscode,string trnno)
     {
+        CheckSignIn();
         List<Zone> details = new List<Zone>();
         Zone txn = null;
         try
@@ -195,16 +206,17 @@ public partial class SSTI : System.Web.UI.Page
         }
         catch (Exception)
         {
-
+            throw;
         }
         return details.ToList();
     }
     protected void TrnNoDropDownList_SelectedIndexChanged(object sender, EventArgs e)
     {
     }
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static string SaveY(string trnno, string sscode )
     {
+        CheckSignIn();
         List<Zone> details = new List<Zone>();
         Zone txn = null;
         string ddd = "";
@@ -248,8 +260,7 @@ public partial class SSTI : System.Web.UI.Page
                     insert_ir.Add(query);
                     if (insert_ir.Count > 0)
                     {
-                        webObj = new ClsPrgWeb("OraDb");
-                        webObj.ExecuteCmdList(insert_ir);
+                        // The receipt, the stock change and the received mark of a line run in one transaction.
                         //Update Stock
                         string sql3 = "SELECT QTY FROM RINDS.I_TBL_STK WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(txn.impoutcodess) + "' AND ITEM_ID='" + SqlText(txn.ITEM_ID) + "'";
                         DataSet ds3 = new DataSet();
@@ -258,35 +269,22 @@ public partial class SSTI : System.Web.UI.Page
                         int nrow3 = ds3.Tables[0].Rows.Count;
                         if (nrow3 > 0)
                         {
-                            int Stkqty = Convert.ToInt32(ds3.Tables[0].Rows[0]["QTY"].ToString());
-                           
                             int updtqty = Convert.ToInt32(txn.QTY) + Convert.ToInt32(txn.SAM_QTY);
-                            int qty = updtqty + Stkqty;
                                 decimal landingcost = Convert.ToDecimal(txn.LANDING_COST);
-                                ArrayList stockupdt = new ArrayList();
+                                ArrayList stockupdt = insert_ir;
                             
-                                string query3 = "update RINDS.I_TBL_STK set QTY='" + qty + "' WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(txn.impoutcodess) + "' AND ITEM_ID='" + SqlText(txn.ITEM_ID) + "'";
+                                string query3 = "update RINDS.I_TBL_STK set QTY=QTY+" + updtqty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(txn.impoutcodess) + "' AND ITEM_ID='" + SqlText(txn.ITEM_ID) + "'";
                                 stockupdt.Add(query3);
-                                if (stockupdt.Count > 0)
-                                {
-                                    webObj = new ClsPrgWeb("OraDb");
-                                    webObj.ExecuteCmdList(stockupdt);
-                                }
                         }
                         else
                         {
-                            ArrayList stockupdt = new ArrayList();
+                            ArrayList stockupdt = insert_ir;
                             int qty = Convert.ToInt32(txn.QTY) + Convert.ToInt32(txn.SAM_QTY);
                             string query3 = "insert into RINDS.I_TBL_STK(TRNTYPE,IMPCODE,ITEM_ID,QTY) "
                                             + "values('NR','" + SqlText(txn.impoutcodess) + "','" + SqlText(txn.ITEM_ID) + "','" + qty + "')";
                             stockupdt.Add(query3);
-                            if (stockupdt.Count > 0)
-                            {
-                                webObj = new ClsPrgWeb("OraDb");
-                                webObj.ExecuteCmdList(stockupdt);
-                            }
                         }
-                        ArrayList insert_stk = new ArrayList();
+                        ArrayList insert_stk = insert_ir;
 
                         string query6 = "update RINDS.I_TBL_IMPTRN_OUT set  S_SS='Y' WHERE TRNTYPE='IO' AND IMPOUTCODESS='" + SqlText(txn.impoutcodess) + "'  AND TRNNO='" + SqlText(txn.TRN_NO) + "' AND ITEM_ID='" + SqlText(txn.ITEM_ID) + "'";
                         insert_stk.Add(query6);
@@ -307,9 +305,9 @@ public partial class SSTI : System.Web.UI.Page
 
 
         }
-        catch (Exception)
+        catch (Exception ex)
         {
-
+            ddd = ex.Message;
         }
         return ddd;
     }

@@ -23,6 +23,16 @@ public partial class SSTO : System.Web.UI.Page
         return value == null ? null : value.Replace("'", "''");
     }
 
+    // Page methods skip Page_Load, so each one that reads or writes data checks the sign-in itself.
+    private static void CheckSignIn()
+    {
+        System.Web.SessionState.HttpSessionState session = HttpContext.Current.Session;
+        if (session == null || session["username"] == null || session["username"].ToString() == "Null" || session["username"].ToString() == "")
+        {
+            throw new UnauthorizedAccessException("Please sign in");
+        }
+    }
+
     protected void Page_Load(object sender, EventArgs e)
     {
         if (Session["username"] == null || Session["username"].ToString() == "Null" || (Session["username"].ToString() == ""))
@@ -71,7 +81,7 @@ public partial class SSTO : System.Web.UI.Page
             }
         }
         catch (Exception ex)
-        { }
+        { lblError.Text = ex.Message; }
     }
     protected void impDropDownList_SelectedIndexChanged(object sender, EventArgs e)
     {
@@ -97,6 +107,7 @@ public partial class SSTO : System.Web.UI.Page
             }
             else
             {
+                ssDropDownList.Items.Clear();
                 lblError.Text = "You have no assign any Secondary Stockist";
             }
         }
@@ -133,9 +144,10 @@ public partial class SSTO : System.Web.UI.Page
 
     }
 
-    [System.Web.Services.WebMethod()]
+    [System.Web.Services.WebMethod(EnableSession = true)]
     public static string[] GetItems(int prefix, string areacode)
     {
+        CheckSignIn();
         ClsPrgWeb ClsWeb = new ClsPrgWeb();
         string SQL = "select item_code||'--'||ITEM_NAME as item, item_code from RINDS.I_TBL_ITEM_MASTER WHERE item_code like '" + prefix + "%' and COUNTRY_CODE='" + Esc(areacode) + "'";
         DataSet ds = new DataSet();
@@ -150,9 +162,10 @@ public partial class SSTO : System.Web.UI.Page
         return itemCode.ToArray();
     }
 
-    [System.Web.Services.WebMethod()]
+    [System.Web.Services.WebMethod(EnableSession = true)]
     public static string[] GetItemsName(string prefix, string areacode)
     {
+        CheckSignIn();
         ClsPrgWeb ClsWeb = new ClsPrgWeb();
         string SQL = "select item_code||'--'||ITEM_NAME as item, item_code from RINDS.I_TBL_ITEM_MASTER WHERE UPPER(ITEM_NAME) like '" + Esc(prefix.ToUpper()) + "%' and COUNTRY_CODE='" + Esc(areacode) + "'";
         DataSet ds = new DataSet();
@@ -169,10 +182,11 @@ public partial class SSTO : System.Web.UI.Page
 
 
 
-    [System.Web.Services.WebMethod()]
+    [System.Web.Services.WebMethod(EnableSession = true)]
 
     public static string CheckItem(string itemid, string sscode, string areacode)
     {
+        CheckSignIn();
         string mature = "";
         try
         {
@@ -229,7 +243,7 @@ public partial class SSTO : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            mature = ex.Message;
         }
 
         return mature;
@@ -244,8 +258,8 @@ public partial class SSTO : System.Web.UI.Page
         string mature = "";
         try
         {
-            int qty = Convert.ToInt16(itemqty.ToString());
-            int stock = Convert.ToInt16(itemstk.ToString());
+            int qty = Convert.ToInt32(itemqty.ToString());
+            int stock = Convert.ToInt32(itemstk.ToString());
             if (qty <= stock)
             {
                 mature = "";
@@ -265,10 +279,11 @@ public partial class SSTO : System.Web.UI.Page
 
 
 
-    [System.Web.Services.WebMethod()]
+    [System.Web.Services.WebMethod(EnableSession = true)]
 
     public static string SaveImpTO(string sscode, string distid, string itemid, string itemname, string qty, string sam_qty, string landingprice, string itemclass, string itemsubclass, string trndate, string itemgroup)
     {
+        CheckSignIn();
 
 
         string mature = "";
@@ -309,9 +324,7 @@ public partial class SSTO : System.Web.UI.Page
 
                 if (msgcollection.Count > 0)
                 {
-                    Db = new ClsPrgWeb("OraDb");
-                    Db.ExecuteCmdList(msgcollection);
-
+                    // The line and its stock change are written in one transaction below.
                     string SQLexstk = "SELECT QTY FROM RINDS.I_TBL_STK WHERE TRNTYPE='NR' AND IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itemid) + "'";
                     DataSet dsstk = new DataSet();
                     Db = new ClsPrgWeb("OleDb");
@@ -326,7 +339,7 @@ public partial class SSTO : System.Web.UI.Page
                         decimal avgrate = Convert.ToDecimal(landingprice);
 
 
-                        ArrayList msgcollction = new ArrayList();
+                        ArrayList msgcollction = msgcollection;
 
                         string qry2 = "update RINDS.I_TBL_STK set QTY='" + mqty + "' WHERE TRNTYPE='NR' AND IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itemid) + "'";
                         msgcollction.Add(qry2);
@@ -339,7 +352,7 @@ public partial class SSTO : System.Web.UI.Page
                     }
                     else
                     {
-                        ArrayList msgcollction = new ArrayList();
+                        ArrayList msgcollction = msgcollection;
                         int mqty = -(Convert.ToInt32(qty) + Convert.ToInt32(sam_qty));
 
                         string qry1 = "insert into RINDS.I_TBL_STK(TRNTYPE,IMPCODE,ITEM_ID,QTY) values('NR','" + Esc(sscode) + "','" + Esc(itemid) + "','" + mqty + "')";
@@ -358,7 +371,7 @@ public partial class SSTO : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            mature = ex.Message;
         }
 
         return mature;
@@ -366,9 +379,10 @@ public partial class SSTO : System.Web.UI.Page
 
 
 
-    [System.Web.Services.WebMethod]
+    [System.Web.Services.WebMethod(EnableSession = true)]
     public static List<Zone> LoadDR(string sscode, string distcode, string status)
     {
+        CheckSignIn();
         List<Zone> Init = new List<Zone>();
         Zone dmd = null;
         try
@@ -401,10 +415,11 @@ public partial class SSTO : System.Web.UI.Page
     }
 
 
-    [System.Web.Services.WebMethod()]
+    [System.Web.Services.WebMethod(EnableSession = true)]
 
     public static string SaveY(string sscode, string distcode)
     {
+        CheckSignIn();
 
         string mature = "";
         try
@@ -438,9 +453,10 @@ public partial class SSTO : System.Web.UI.Page
         return mature;
     }
 
-    [System.Web.Services.WebMethod()]
+    [System.Web.Services.WebMethod(EnableSession = true)]
     public static string deleteTran(string tran)
     {
+        CheckSignIn();
 
         string mature = "";
         try
@@ -484,12 +500,8 @@ public partial class SSTO : System.Web.UI.Page
 
                     if (msgcollction.Count > 0)
                     {
-                        Db = new ClsPrgWeb("OraDb");
-                        Db.ExecuteCmdList(msgcollction);
-
-                        msgcollction = new ArrayList();
-
-                        ArrayList msgcollection = new ArrayList();
+                        // The stock change and the delete run in one transaction.
+                        ArrayList msgcollection = msgcollction;
                         string SQLdelete = "DELETE from RINDS.I_TBL_SS_OUT where OID='" + Esc(tran) + "'";
                         msgcollection.Add(SQLdelete);
 
@@ -512,7 +524,7 @@ public partial class SSTO : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            mature = ex.Message;
         }
 
         return mature;

@@ -128,14 +128,19 @@ namespace RindsWeb.Tests
         /// <summary>Calls a page's web method as the PageMethods proxy does; returns its "d".</summary>
         public object Call(string path, string method, object args)
         {
-            var json = new JavaScriptSerializer();
+            WebPage answer = Answer(path, method, args);
+            Assert.Equal(HttpStatusCode.OK, answer.Status);
+            return ((Dictionary<string, object>)new JavaScriptSerializer().DeserializeObject(answer.Html))["d"];
+        }
+
+        /// <summary>The site's whole answer to a web method call, refusals included.</summary>
+        public WebPage Answer(string path, string method, object args)
+        {
             var request = new HttpRequestMessage(HttpMethod.Post, path + "/" + method)
             {
-                Content = new StringContent(json.Serialize(args), Encoding.UTF8, "application/json")
+                Content = new StringContent(new JavaScriptSerializer().Serialize(args), Encoding.UTF8, "application/json")
             };
-            WebPage answer = Send(request);
-            Assert.Equal(HttpStatusCode.OK, answer.Status);
-            return ((Dictionary<string, object>)json.DeserializeObject(answer.Html))["d"];
+            return Send(request);
         }
 
         private WebPage Send(HttpRequestMessage request)

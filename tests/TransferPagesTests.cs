@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using Xunit;
 
 namespace RindsWeb.Tests
@@ -27,6 +28,22 @@ namespace RindsWeb.Tests
             }
             Assert.DoesNotContain("T0006", Choose(c, "SSTI.aspx", ("ssDropDownList", "SS02")).Options("TrnNoDropDownList"));
             Assert.Equal(new[] { "Select", "SS01" }, SiteClient.SignIn("user1", "user123").Get("SSTI.aspx").Options("ssDropDownList"));
+        }
+
+        [Fact]
+        public void WebMethodsRefuseCallersWhoAreNotSignedIn()
+        {
+            var c = SiteClient.SignIn();
+            int before = Stock(c, "SSTO.aspx", "sscode", "SS01", "1001");
+            foreach (var (page, method, args) in new[] { ("SSTI.aspx", "LoadDR", Args("sscode", "SS01", "trnno", "T0005")),
+                ("SSTI.aspx", "SaveY", Args("trnno", "T0005", "sscode", "SS01")),
+                ("SSTO.aspx", "SaveImpTO", Line(Args("sscode", "SS01", "distid", "D101"), "1001", "Amoxicillin 500", "1")) })
+            {
+                WebPage answer = new SiteClient().Answer(page, method, args);
+                Assert.NotEqual(HttpStatusCode.OK, answer.Status);
+                Assert.Contains("Please sign in", answer.Html);
+            }
+            Assert.Equal(before, Stock(c, "SSTO.aspx", "sscode", "SS01", "1001"));
         }
 
         [Fact]
@@ -66,7 +83,7 @@ namespace RindsWeb.Tests
         }
 
         [Fact]
-        public void UnknownItemIsInvalidAndCannotBeAdded()
+        public void UnknownItemOrQuantityIsRefusedAndNotAdded()
         {
             var c = SiteClient.SignIn();
             Assert.Equal("Invalid ID!", c.Call("SSTO.aspx", "CheckItem", Args("itemid", "9999", "sscode", "SS02", "areacode", "BD")));
@@ -77,6 +94,7 @@ namespace RindsWeb.Tests
 
             Assert.Equal("Input Valid Item ID!", c.Call("SSTO.aspx", "SaveImpTO", Line(SsToD202, "9999", "Invalid ID!", "1")));
             Assert.Equal("Input Valid Item ID!", c.Call("DistTO.aspx", "SaveImpTO", Line(D202ToRt2021, "9999", "Invalid ID!", "1")));
+            Assert.DoesNotContain((string)c.Call("SSTO.aspx", "SaveImpTO", Line(SsToD202, "1002", "Paracetamol 500", "two")), new[] { "", "Add Successful!" });
             Assert.Equal(ssPending, Lines(c.Call("SSTO.aspx", "LoadDR", ssLines)).Count);
             Assert.Equal(distPending, Lines(c.Call("DistTO.aspx", "LoadDR", distLines)).Count);
         }
@@ -89,6 +107,7 @@ namespace RindsWeb.Tests
             {
                 Assert.Equal("Stock Exist", c.Call(page, "CheckQty", Args("itemstk", "80", "itemqty", "81")));
                 Assert.Equal("", c.Call(page, "CheckQty", Args("itemstk", "80", "itemqty", "80")));
+                if (page == "SSTO.aspx") Assert.Equal("Stock Exist", c.Call(page, "CheckQty", Args("itemstk", "40000", "itemqty", "40001")));
             }
         }
 
