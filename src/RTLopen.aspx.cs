@@ -236,8 +236,9 @@ public partial class RTLopen : System.Web.UI.Page
                 lblmsg.Text = "You have no assign any Importer";
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            lblmsg.Text = ex.Message.ToString();
         }
     }
 
@@ -246,6 +247,14 @@ public partial class RTLopen : System.Web.UI.Page
     {
         lblmsg.Text = "";
         lblmsg.Visible = false;
+        if (Session["USER_TYPE"].ToString() != "admin")
+        {
+            lblmsg.Text = "You have no permission to access this page";
+            lblmsg.Visible = true;
+            lblmsg.ForeColor = System.Drawing.Color.White;
+            lblmsg.BackColor = System.Drawing.Color.Red;
+            return;
+        }
         Retailer p = new Retailer();
         p.rtlcode = txtrtlcode.Text;
         p.rtlname = txtrtlname.Text;

@@ -197,7 +197,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
         }
         catch (Exception ex)
         {
-
+            lblmsg.Text = ex.Message.ToString();
         }
     }
 
@@ -205,6 +205,14 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
     {
         lblmsg.Text = "";
         lblmsg.Visible = false;
+        if (Session["USER_TYPE"].ToString() != "admin")
+        {
+            lblmsg.Text = "You have no permission to access this page";
+            lblmsg.Visible = true;
+            lblmsg.ForeColor = System.Drawing.Color.White;
+            lblmsg.BackColor = System.Drawing.Color.Red;
+            return;
+        }
         distributor openDist = new distributor();
         openDist.distcode = txtdistcode.Text;
         openDist.distname = txtdistname.Text;

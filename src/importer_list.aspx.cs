@@ -59,7 +59,7 @@ public partial class importer_list : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            lblMessage.Text = ex.Message;
         }
     }
 }

@@ -202,7 +202,7 @@ public partial class rtl_list : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            lblError.Text = ex.Message;
 
         }
     }

@@ -273,11 +273,18 @@ namespace RindsWeb.Tests
         public void OpeningPagesRefuseUsersWhoAreNotAdmins()
         {
             var user = SiteClient.SignIn("user1", "user123");
+            string code = "U3" + Tag;
             foreach (string path in new[] { "distopen.aspx", "RTLopen.aspx" })
             {
                 WebPage page = user.Get(path);
                 Assert.Equal("You have no permission to access this page", page.Text("lblmsg"));
                 Assert.Empty(page.Options("regionDropDownList"));
+                page = user.Post(user.Pick(page, "impDropDownList", "IMP30"), ("BaseDropDownList", "B30"), ("DistDropDownList", "D301"), ("locationDropDownList", "BD"),
+                    ("txtdistcode", code), ("txtrtlcode", code), ("txtdistname", "X"), ("txtrtlname", "X"), ("txtaddress1", "Road 1"), ("btnsave", "Save"));
+                Assert.Equal("You have no permission to access this page", page.Text("lblmsg"));
+                // Nothing was saved: an admin can still open the code.
+                page = Open(path, ("DistDropDownList", "D301"), ("txtdistcode", code), ("txtrtlcode", code), ("txtdistname", "X"), ("txtrtlname", "X"));
+                Assert.StartsWith("New ", page.Text("lblmsg"));
             }
         }
     }
