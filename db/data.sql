@@ -103,18 +103,23 @@ INSERT INTO rinds.i_tbl_user (userid, password, user_name, user_type, prms, coun
 INSERT INTO rinds.i_tbl_permsn (userid, ss) VALUES ('user1', 'SS01');
 
 -- Adjustment page
--- Transfers of May 2026 that the adjustment tests edit (T0901) and delete from (T0902).
+-- Transfers of May 2026 that the adjustment tests edit (T0901) and delete from (T0902, and T0903
+-- of IMP30, which holds no stock row of its item).
 INSERT INTO rinds.i_tbl_imptrn_out (trnid, oid, trnno, invno, trntype, impcode, impoutcodess, impoutcodedi, item_id, item_name, item_class, group_name, qty, sample_qty, landing_cost, status, s_ss, udt) VALUES
  ('901', 'O0901', 'T0901', '0901', 'IO', 'IMP01', NULL, 'D101', '1001', 'Amoxicillin 500', 'Antibiotic', 'G1', 20, 0, 100.00, 'Y', 'N', '2026-05-10 10:00'),
  ('902', 'O0902', 'T0901', '0901', 'IO', 'IMP01', NULL, 'D101', '1002', 'Paracetamol 500', 'Analgesic', 'G1', 15, 0, 20.00, 'Y', 'N', '2026-05-10 10:00'),
  ('903', 'O0903', 'T0902', '0902', 'IO', 'IMP01', NULL, 'D102', '1003', 'Ibuprofen 400', 'Analgesic', 'G2', 10, 0, 30.00, 'Y', 'N', '2026-05-18 11:00'),
- ('904', 'O0904', 'T0902', '0902', 'IO', 'IMP01', NULL, 'D102', '1004', 'Vitamin C 250', 'Vitamin', 'G2', 20, 2, 15.00, 'Y', 'N', '2026-05-18 11:00');
+ ('904', 'O0904', 'T0902', '0902', 'IO', 'IMP01', NULL, 'D102', '1004', 'Vitamin C 250', 'Vitamin', 'G2', 20, 2, 15.00, 'Y', 'N', '2026-05-18 11:00'),
+ ('905', 'O0905', 'T0903', '0903', 'IO', 'IMP30', NULL, 'D301', '1001', 'Amoxicillin 500', 'Antibiotic', 'G1', 5, 0, 100.00, 'N', 'N', '2026-05-20 10:00');
 
 INSERT INTO rinds.i_tbl_dist_in (distcode, trnno, item_id, qty, sample_qty, landing_cost) VALUES
  ('D101', 'T0901', '1001', 20, 0, 100.00),
  ('D101', 'T0901', '1002', 15, 0, 20.00),
  ('D102', 'T0902', '1003', 10, 0, 30.00),
- ('D102', 'T0902', '1004', 20, 2, 15.00);
+ ('D102', 'T0902', '1004', 20, 2, 15.00),
+ ('D301', 'T0903', '1001', 5, 0, 100.00);
+
+INSERT INTO rinds.i_tbl_stk (trntype, impcode, item_id, qty) VALUES ('NR', 'D301', '1001', 5);
 
 -- Report and opening pages
 INSERT INTO rinds.i_tbl_importer (importer_code, importer_name, addr1, addr2, addr3, contact_person, contact_number, email, taxno, region_code, zone_code, country_code, countryid) VALUES

@@ -68,7 +68,7 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            lblError.Text = ex.Message;
         }
     }
     protected void btnSearch_Click(object sender, EventArgs e)
@@ -124,6 +124,9 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
             string itemid = e.CommandArgument.ToString();
             string TRNno = ViewState["TrnNo"].ToString();
             string impcode = impDropDownList.SelectedValue.ToString();
+            // Both sides of the line are deleted in one transaction, the distributor side only with
+            // the importer side.
+            ArrayList deleteList = new ArrayList();
             //Delete for Importer Transaction
             string SQLString = "SELECT IMPCODE,ITEM_ID,QTY,SAMPLE_QTY,LANDING_COST,TRNNO FROM RINDS.I_TBL_IMPTRN_OUT WHERE ITEM_ID='" + SqlText(itemid) + "' and TRNNO='" + SqlText(TRNno) + "'";
             DataSet ds = new DataSet();
@@ -146,24 +149,16 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
                 int cntds1row = ds1.Tables[0].Rows.Count;
                 if (cntds1row > 0)
                 {
-                    int qty = Convert.ToInt32(ds1.Tables[0].Rows[0]["QTY"].ToString());
-                    int updtQty = qty + totaQty;
-                    ArrayList updtStkList = new ArrayList();
-                    String SQLStkStmnt = "update RINDS.I_TBL_STK set QTY='" + updtQty + "' WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(impCode) + "' AND ITEM_ID='" + SqlText(itemId) + "'";
+                    ArrayList updtStkList = deleteList;
+                    String SQLStkStmnt = "update RINDS.I_TBL_STK set QTY=QTY+" + totaQty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(impCode) + "' AND ITEM_ID='" + SqlText(itemId) + "'";
                     updtStkList.Add(SQLStkStmnt);
                     if (updtStkList.Count > 0)
                     {
-                        clsWeb = new ClsPrgWeb("OraDb");
-                        clsWeb.ExecuteCmdList(updtStkList);
-                        updtStkList = new ArrayList();
-                        ArrayList deleteTransList = new ArrayList();
+                        ArrayList deleteTransList = deleteList;
                         String delTransStmt = "DELETE from RINDS.I_TBL_IMPTRN_OUT where ITEM_ID='" + SqlText(itemid) + "' and TRNNO='" + SqlText(TRNno) + "'";
                         deleteTransList.Add(delTransStmt);
                         if (deleteTransList.Count > 0)
                         {
-                            clsWeb = new ClsPrgWeb("OraDb");
-                            clsWeb.ExecuteCmdList(deleteTransList);
-                            deleteTransList = new ArrayList();
                             lblError.Text = "Delete Successfull!";
                         }
                         else
@@ -180,7 +175,7 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
             clsWeb = new ClsPrgWeb("OleDb");
             ds2 = clsWeb.DataSetOle(SQLString1, "Cat");
             int cntRow1 = ds2.Tables[0].Rows.Count;
-            if (cntRow1 > 0)
+            if (cntRow1 > 0 && deleteList.Count > 0)
             {
                 int distQty = Convert.ToInt32(ds2.Tables[0].Rows[0]["QTY"].ToString());
                 int sampleQty1 = Convert.ToInt32(ds2.Tables[0].Rows[0]["SAMPLE_QTY"].ToString());
@@ -196,24 +191,16 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
                 int cntds3row = ds3.Tables[0].Rows.Count;
                 if (cntds3row > 0)
                 {
-                    int qty1 = Convert.ToInt32(ds3.Tables[0].Rows[0]["QTY"].ToString());
-                    int updtQty1 = qty1 - stkDistQty;
-                    ArrayList updtStkList1 = new ArrayList();
-                    String SQLStkStmnt1 = "update RINDS.I_TBL_STK set QTY='" + updtQty1 + "' WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distImpCode1) + "' AND ITEM_ID='" + SqlText(distItemId1) + "'";
+                    ArrayList updtStkList1 = deleteList;
+                    String SQLStkStmnt1 = "update RINDS.I_TBL_STK set QTY=QTY-" + stkDistQty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distImpCode1) + "' AND ITEM_ID='" + SqlText(distItemId1) + "'";
                     updtStkList1.Add(SQLStkStmnt1);
                     if (updtStkList1.Count > 0)
                     {
-                        clsWeb = new ClsPrgWeb("OraDb");
-                        clsWeb.ExecuteCmdList(updtStkList1);
-                        updtStkList1 = new ArrayList();
-                        ArrayList deleteTransList1 = new ArrayList();
+                        ArrayList deleteTransList1 = deleteList;
                         String delTransStmt1 = "DELETE from RINDS.I_TBL_DIST_IN where ITEM_ID='" + SqlText(distItemID) + "' and TRNNO='" + SqlText(TRNno) + "'";
                         deleteTransList1.Add(delTransStmt1);
                         if (deleteTransList1.Count > 0)
                         {
-                            clsWeb = new ClsPrgWeb("OraDb");
-                            clsWeb.ExecuteCmdList(deleteTransList1);
-                            deleteTransList1 = new ArrayList();
                             lblError.Text = "Delete Successfull!";
                         }
                         else
@@ -223,11 +210,16 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
                     }
                 }
             }
+            if (deleteList.Count > 0)
+            {
+                clsWeb = new ClsPrgWeb("OraDb");
+                clsWeb.ExecuteCmdList(deleteList);
+            }
             LoadGrid();
         }
         catch (Exception ex)
         {
-
+            lblError.Text = ex.Message;
         }
     }
     private void LoadGrid()
@@ -294,14 +286,15 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            lblError.Text = ex.Message;
         }
     }
     protected void btnEdit_Click(object sender, EventArgs e)
     {
         string Qty = txtQty.Text;
         string LandCost = txtLandingCost.Text;
-        if (Qty == "")
+        int newQty;
+        if (Qty == "" || !int.TryParse(Qty, out newQty))
         {
             lblError.Text = "Please input Qty.";
             return;
@@ -316,12 +309,7 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
         ArrayList updtList = new ArrayList();
         String updtSQL = "update RINDS.I_TBL_IMPTRN_OUT set QTY='" + SqlText(Qty) + "',LANDING_COST='" + SqlText(LandCost) + "'  where  TRNNO='" + SqlText(TRNno) + "' and ITEM_ID='" + SqlText(txtItemId.Text) + "'";
         updtList.Add(updtSQL);
-        if (updtList.Count > 0)
-        {
-            clsWeb = new ClsPrgWeb("OraDb");
-            clsWeb.ExecuteCmdList(updtList);
-            updtList = new ArrayList();
-        }
+        // The line, the importer stock and the distributor's side are updated in one transaction below.
         string SQLString2 = "select QTY from RINDS.I_TBL_STK WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(ChkImpCode.Text) + "' AND ITEM_ID='" + SqlText(txtItemId.Text) + "'";
         DataSet ds1 = new DataSet();
         clsWeb = new ClsPrgWeb("OleDb");
@@ -330,17 +318,23 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
         if (cntds1row > 0)
         {
             int qt1 = Convert.ToInt32(chkQty.Text) - Convert.ToInt32(txtQty.Text);
-            int qty = Convert.ToInt32(ds1.Tables[0].Rows[0]["QTY"].ToString());
-            int updtQty = qty + qt1;
-            ArrayList updtStkList = new ArrayList();
-            String SQLStkStmnt = "update RINDS.I_TBL_STK set QTY='" + updtQty + "' WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(ChkImpCode.Text) + "' AND ITEM_ID='" + SqlText(txtItemId.Text) + "'";
+            ArrayList updtStkList = updtList;
+            String SQLStkStmnt = "update RINDS.I_TBL_STK set QTY=QTY+" + qt1 + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(ChkImpCode.Text) + "' AND ITEM_ID='" + SqlText(txtItemId.Text) + "'";
             updtStkList.Add(SQLStkStmnt);
-            if (updtStkList.Count > 0)
-            {
-                clsWeb = new ClsPrgWeb("OraDb");
-                clsWeb.ExecuteCmdList(updtStkList);
-                updtStkList = new ArrayList();
-            }
+        }
+        //Edit for Distributor Transaction, as the delete does
+        DataSet ds2 = clsWeb.DataSetOle("SELECT DISTCODE,QTY FROM RINDS.I_TBL_DIST_IN WHERE ITEM_ID=@p0 and TRNNO=@p1", "Cat", txtItemId.Text, TRNno);
+        if (ds2.Tables[0].Rows.Count > 0)
+        {
+            int distQt = Convert.ToInt32(ds2.Tables[0].Rows[0]["QTY"].ToString()) - newQty;
+            updtList.Add(new object[] { "update RINDS.I_TBL_DIST_IN set QTY=@p0,LANDING_COST=@p1 WHERE ITEM_ID=@p2 and TRNNO=@p3", newQty, Convert.ToDecimal(LandCost), txtItemId.Text, TRNno });
+            updtList.Add(new object[] { "update RINDS.I_TBL_STK set QTY=QTY-@p0 WHERE TRNTYPE='NR' AND IMPCODE=@p1 AND ITEM_ID=@p2", distQt, ds2.Tables[0].Rows[0]["DISTCODE"].ToString(), txtItemId.Text });
+        }
+        if (updtList.Count > 0)
+        {
+            clsWeb = new ClsPrgWeb("OraDb");
+            clsWeb.ExecuteCmdList(updtList);
+            updtList = new ArrayList();
         }
         txtItemId.Text = "";
         txtItemName.Text = "";

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Configuration;
 using System.Data;
+using System.Linq;
 using Npgsql;
 
 /// <summary>
@@ -23,21 +24,24 @@ public class ClsPrgWeb
     }
 
     /// <summary>
-    /// Fills a DataSet with one table, named tableName, from the rows of the query.
+    /// Fills a DataSet with one table, named tableName, from the rows of the query; values are
+    /// the query's parameters @p0, @p1, ...
     /// </summary>
-    public DataSet DataSetOle(string sql, string tableName)
+    public DataSet DataSetOle(string sql, string tableName, params object[] values)
     {
         DataSet ds = new DataSet();
         using (NpgsqlConnection con = new NpgsqlConnection(connectionString))
         using (NpgsqlDataAdapter da = new NpgsqlDataAdapter(sql, con))
         {
+            AddValues(da.SelectCommand, values);
             da.Fill(ds, tableName);
         }
         return ds;
     }
 
     /// <summary>
-    /// Runs every statement of the list in one transaction: all of them take effect, or none.
+    /// Runs every statement of the list in one transaction: all of them take effect, or none. A
+    /// statement is SQL text, or an object[] of SQL text followed by the values of its @p0, @p1, ...
     /// </summary>
     public void ExecuteCmdList(ArrayList sqlList)
     {
@@ -46,15 +50,25 @@ public class ClsPrgWeb
             con.Open();
             using (NpgsqlTransaction tran = con.BeginTransaction())
             {
-                foreach (string sql in sqlList)
+                foreach (object statement in sqlList)
                 {
-                    using (NpgsqlCommand cmd = new NpgsqlCommand(sql, con, tran))
+                    object[] parts = statement as object[] ?? new object[] { statement };
+                    using (NpgsqlCommand cmd = new NpgsqlCommand((string)parts[0], con, tran))
                     {
+                        AddValues(cmd, parts.Skip(1).ToArray());
                         cmd.ExecuteNonQuery();
                     }
                 }
                 tran.Commit();
             }
+        }
+    }
+
+    private static void AddValues(NpgsqlCommand cmd, object[] values)
+    {
+        for (int i = 0; i < values.Length; i++)
+        {
+            cmd.Parameters.AddWithValue("p" + i, values[i]);
         }
     }
 }

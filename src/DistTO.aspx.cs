@@ -42,6 +42,16 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
         return value == null ? null : value.Replace("'", "''");
     }
 
+    // Page methods skip Page_Load, so each one that reads or writes data checks the sign-in itself.
+    private static void CheckSignIn()
+    {
+        System.Web.SessionState.HttpSessionState session = HttpContext.Current.Session;
+        if (session == null || session["username"] == null || session["username"].ToString() == "Null" || session["username"].ToString() == "")
+        {
+            throw new UnauthorizedAccessException("Please sign in");
+        }
+    }
+
     protected void Page_Load(object sender, EventArgs e)
     {
         if (Session["username"] == null || Session["username"].ToString() == "Null" || Session["username"].ToString() == "")
@@ -96,6 +106,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
         }
         catch (Exception ex)
         {
+            this.lblError.Text = ex.Message;
         }
     }
 
@@ -125,11 +136,13 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
             }
             else
             {
+                this.distDropDownList.Items.Clear();
                 this.lblError.Text = "You have no assign any Secondary Stockist";
             }
         }
         catch (Exception ex)
         {
+            this.lblError.Text = ex.Message;
         }
     }
 
@@ -164,9 +177,10 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
 
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static string[] GetItems(int prefix,string areacode)
     {
+        CheckSignIn();
         ClsPrgWeb _clsWeb = new ClsPrgWeb();
 
         var cmdtext = "select item_code||'--'||ITEM_NAME as item, item_code from RINDS.I_TBL_ITEM_MASTER " +
@@ -184,9 +198,10 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
         return items.ToArray();
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static string[] GetItemsName(string prefix, string areacode)
     {
+        CheckSignIn();
         ClsPrgWeb _clsWeb = new ClsPrgWeb();
 
         var cmdtext = "select item_code||'--'||ITEM_NAME as item, item_code from RINDS.I_TBL_ITEM_MASTER " +
@@ -205,9 +220,10 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
         return items.ToArray();
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static string CheckItem(string itemid, string distcode, string areacode)
     {
+        CheckSignIn();
         string msg = "";
         try
         {
@@ -236,7 +252,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
                     var itemsubclass = ds.Tables[0].Rows[0]["SUB_CLASS_NAME"].ToString();
                     var itemgroup = ds.Tables[0].Rows[0]["GROUP_NAME"].ToString();
 
-                    var stockcmd = "SELECT QTY FROM RINDS.I_TBL_STK WHERE IMPCODE='" + SqlText(distcode) + "' AND ITEM_ID='" + SqlText(itemid) + "'";
+                    var stockcmd = "SELECT QTY FROM RINDS.I_TBL_STK WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distcode) + "' AND ITEM_ID='" + SqlText(itemid) + "'";
                     DataSet ds1 = new DataSet();
                     _clsWeb = new ClsPrgWeb("OleDb");
                     ds1 = _clsWeb.DataSetOle(stockcmd, "Cat");
@@ -268,6 +284,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
         }
         catch (Exception ex)
         {
+            msg = ex.Message;
         }
         return msg;
     }
@@ -278,9 +295,9 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
         string msg = "";
         try
         {
-            int qty = Convert.ToInt16(itemqty.ToString());
+            int qty = Convert.ToInt32(itemqty.ToString());
 
-            int stk = Convert.ToInt16(itemstk.ToString());
+            int stk = Convert.ToInt32(itemstk.ToString());
 
             if (qty <= stk)
             {
@@ -293,16 +310,18 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
         }
         catch (Exception ex)
         {
+            msg = ex.Message;
         }
 
         return msg;
     }
 
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static string SaveImpTO(string distcode, string rtlcode, string itemid, string itemname,
     string qty, string sam_qty, string landingprice, string itemclass, string itemsubclass, string trndate, string itemgroup)
     {
+        CheckSignIn();
         string msg = "";
         try
         {
@@ -351,10 +370,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
                 }
                 if (cmd.Count > 0)
                 {
-                    _clsWeb = new ClsPrgWeb("OraDb");
-                    _clsWeb.ExecuteCmdList(cmd);
-
-                    //Deduct Stock
+                    //Deduct Stock, in one transaction with the line
                     var stockcmd = "SELECT QTY FROM RINDS.I_TBL_STK WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distcode) + "' AND ITEM_ID='" + SqlText(itemid) + "'";
                     DataSet ds1 = new DataSet();
                     _clsWeb = new ClsPrgWeb("OleDb");
@@ -364,12 +380,10 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
 
                     if (tot1 > 0)
                     {
-                        var StockQty = Convert.ToInt32(ds1.Tables[0].Rows[0]["QTY"].ToString());
                         var IssueQty = Convert.ToInt32(qty) + Convert.ToInt32(sam_qty);
-                        var ToQty = StockQty - IssueQty;
                         var landcost = Convert.ToDecimal(landingprice);
-                        ArrayList stock = new ArrayList();
-                        string upstk = "update RINDS.I_TBL_STK set QTY='" + ToQty + "' WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distcode) + "' AND ITEM_ID='" +
+                        ArrayList stock = cmd;
+                        string upstk = "update RINDS.I_TBL_STK set QTY=QTY-" + IssueQty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distcode) + "' AND ITEM_ID='" +
                                        SqlText(itemid) + "'";
                         stock.Add(upstk);
                         if (stock.Count > 0)
@@ -380,7 +394,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
                     }
                     else
                     {
-                        ArrayList stock = new ArrayList();
+                        ArrayList stock = cmd;
 
                         var IssueQty = Convert.ToInt32(qty) + Convert.ToInt32(sam_qty);
                         var insqty = "insert into RINDS.I_TBL_STK(TRNTYPE,IMPCODE,ITEM_ID,QTY) values('NR','" + SqlText(distcode) + "','" +
@@ -404,13 +418,15 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
         }
         catch (Exception ex)
         {
+            msg = ex.Message;
         }
         return msg;
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static List<Zone> LoadDR(string distcode, string rtlcode, string status, string impcode)
     {
+        CheckSignIn();
         List<Zone> rows = new List<Zone>();
         Zone dr = null;
         try
@@ -438,16 +454,18 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
                 }
             }
         }
-        catch (Exception ex)
+        catch (Exception)
         {
+            throw;
         }
 
         return rows.ToList();
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static string SaveY(string distcode, string rtlcode, string RefNo)
     {
+        CheckSignIn();
         string msg = "";
         try
         {
@@ -479,13 +497,15 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
         }
         catch (Exception ex)
         {
+            msg = ex.Message;
         }
         return msg;
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static string deleteTran(string tran)
     {
+        CheckSignIn();
         string msg = "";
         try
         {
@@ -514,19 +534,14 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
                 int tot1 = ds1.Tables[0].Rows.Count;
                 if (tot1 > 0)
                 {
-                    var curstock = Convert.ToInt32(ds1.Tables[0].Rows[0]["QTY"].ToString());
-                    var postock = curstock + Qty;
                     ArrayList stock = new ArrayList();
-                    string upstk = "update RINDS.I_TBL_STK set QTY='" + postock + "' WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distcode) + "' AND ITEM_ID='" +
+                    string upstk = "update RINDS.I_TBL_STK set QTY=QTY+" + Qty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distcode) + "' AND ITEM_ID='" +
                                       SqlText(itemid) + "'";
                     stock.Add(upstk);
                     if (stock.Count > 0)
                     {
-                        _clsWeb = new ClsPrgWeb("OraDb");
-                        _clsWeb.ExecuteCmdList(stock);
-
-                        stock = new ArrayList();
-                        ArrayList ddcmd = new ArrayList();
+                        // The stock change and the delete run in one transaction.
+                        ArrayList ddcmd = stock;
                         string exto = "DELETE from RINDS.I_TBL_DIST_OUT where OID='" + SqlText(tran) + "'";
                         ddcmd.Add(exto);
                         if (ddcmd.Count > 0)
@@ -546,6 +561,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
         }
         catch (Exception ex)
         {
+            msg = ex.Message;
         }
         return msg;
     }

@@ -216,7 +216,7 @@ public partial class SSTO : System.Web.UI.Page
                     string itemgrp = ds.Tables[0].Rows[0]["GROUP_NAME"].ToString();
 
 
-                    string SQLstk = "SELECT QTY FROM RINDS.I_TBL_STK WHERE IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itemid) + "'";
+                    string SQLstk = "SELECT QTY FROM RINDS.I_TBL_STK WHERE TRNTYPE='NR' AND IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itemid) + "'";
                     DataSet dsstk = new DataSet();
                     ClsWeb = new ClsPrgWeb("OleDb");
                     dsstk = ClsWeb.DataSetOle(SQLstk, "Cat");
@@ -271,7 +271,7 @@ public partial class SSTO : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            mature = ex.Message;
         }
 
         return mature;
@@ -332,16 +332,14 @@ public partial class SSTO : System.Web.UI.Page
                     int countstk = dsstk.Tables[0].Rows.Count;
                     if (countstk > 0)
                     {
-                        int exstk = Convert.ToInt32(dsstk.Tables[0].Rows[0]["QTY"].ToString());
                         int newqty = Convert.ToInt32(qty) + Convert.ToInt32(sam_qty);
-                        int mqty = exstk - newqty;
 
                         decimal avgrate = Convert.ToDecimal(landingprice);
 
 
                         ArrayList msgcollction = msgcollection;
 
-                        string qry2 = "update RINDS.I_TBL_STK set QTY='" + mqty + "' WHERE TRNTYPE='NR' AND IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itemid) + "'";
+                        string qry2 = "update RINDS.I_TBL_STK set QTY=QTY-" + newqty + " WHERE TRNTYPE='NR' AND IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itemid) + "'";
                         msgcollction.Add(qry2);
 
                         if (msgcollction.Count > 0)
@@ -409,8 +407,8 @@ public partial class SSTO : System.Web.UI.Page
             }
 
         }
-        catch (Exception ex)
-        { }
+        catch (Exception)
+        { throw; }
         return Init.ToList();
     }
 
@@ -447,7 +445,7 @@ public partial class SSTO : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            mature = ex.Message;
         }
 
         return mature;
@@ -489,13 +487,9 @@ public partial class SSTO : System.Web.UI.Page
                 int countstk = dsstk.Tables[0].Rows.Count;
                 if (countstk > 0)
                 {
-                    int exstk = Convert.ToInt32(dsstk.Tables[0].Rows[0]["QTY"].ToString());
-                    int newqty = exstk + exqty2;
-
-
                     ArrayList msgcollction = new ArrayList();
 
-                    string qry2 = "update RINDS.I_TBL_STK set QTY='" + newqty + "' WHERE TRNTYPE='NR' AND IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itmid) + "'";
+                    string qry2 = "update RINDS.I_TBL_STK set QTY=QTY+" + exqty2 + " WHERE TRNTYPE='NR' AND IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itmid) + "'";
                     msgcollction.Add(qry2);
 
                     if (msgcollction.Count > 0)

@@ -52,7 +52,7 @@ namespace RindsWeb.Tests
         public void EditSavesTheLineAndReturnsTheDifferenceToImporterStock()
         {
             WebPage page = Search("IMP01", "T0901");
-            int stockBefore = Stock("IMP01", "1001");
+            int stockBefore = Stock("IMP01", "1001"), distBefore = Stock("D101", "1001");
             page = client.Post(page, (Button(page, "1001", "btnEdit"), "Edit"));
             Assert.Equal("1001", page.Fields()["txtItemId"]);
             int oldQty = int.Parse(page.Fields()["txtQty"]);
@@ -63,6 +63,7 @@ namespace RindsWeb.Tests
             Assert.Equal((oldQty - 3).ToString(), line[1]);
             Assert.Equal("95.00", line[2]);
             Assert.Equal(stockBefore + 3, Stock("IMP01", "1001"));
+            Assert.Equal(distBefore - 3, Stock("D101", "1001"));
         }
 
         [Fact]
@@ -76,6 +77,16 @@ namespace RindsWeb.Tests
             Assert.Equal("10.00", page.Text("lbltotalqty"));
             Assert.Equal(impBefore + 22, Stock("IMP01", "1004"));
             Assert.Equal(distBefore - 22, Stock("D102", "1004"));
+        }
+
+        [Fact]
+        public void DeleteKeepsBothSidesWhenTheImporterHasNoStockRow()
+        {
+            // IMP30 holds no stock row of item 1001; D301 received T0903's 5.
+            WebPage page = Search("IMP30", "T0903");
+            page = client.Post(page, (Button(page, "1001", "btnDelete"), "Delete"));
+            Assert.Equal(new[] { "1001" }, Lines(page).Select(l => l[0]));
+            Assert.Equal(5, Stock("D301", "1001"));
         }
 
         [Fact]
@@ -106,8 +117,11 @@ namespace RindsWeb.Tests
         {
             WebPage page = Search("IMP01", "T0001");
             page = client.Post(page, (Button(page, "1002", "btnEdit"), "Edit"));
-            page = client.Post(page, ("txtQty", ""), ("btnEdit", "Save"));
-            Assert.Equal("Please input Qty.", page.Text("lblError"));
+            foreach (string qty in new[] { "", "1.5" })
+            {
+                page = client.Post(page, ("txtQty", qty), ("btnEdit", "Save"));
+                Assert.Equal("Please input Qty.", page.Text("lblError"));
+            }
             Assert.Equal("50", Lines(Search("IMP01", "T0001")).Single(l => l[0] == "1002")[1]);
         }
     }

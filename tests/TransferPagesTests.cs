@@ -34,16 +34,18 @@ namespace RindsWeb.Tests
         public void WebMethodsRefuseCallersWhoAreNotSignedIn()
         {
             var c = SiteClient.SignIn();
-            int before = Stock(c, "SSTO.aspx", "sscode", "SS01", "1001");
+            int before = Stock(c, "SSTO.aspx", "sscode", "SS01", "1001"), distBefore = Stock(c, "DistTO.aspx", "distcode", "D101", "1001");
             foreach (var (page, method, args) in new[] { ("SSTI.aspx", "LoadDR", Args("sscode", "SS01", "trnno", "T0005")),
                 ("SSTI.aspx", "SaveY", Args("trnno", "T0005", "sscode", "SS01")),
-                ("SSTO.aspx", "SaveImpTO", Line(Args("sscode", "SS01", "distid", "D101"), "1001", "Amoxicillin 500", "1")) })
+                ("SSTO.aspx", "SaveImpTO", Line(Args("sscode", "SS01", "distid", "D101"), "1001", "Amoxicillin 500", "1")),
+                ("DistTO.aspx", "SaveImpTO", Line(Args("distcode", "D101", "rtlcode", "RT1011"), "1001", "Amoxicillin 500", "1")) })
             {
                 WebPage answer = new SiteClient().Answer(page, method, args);
                 Assert.NotEqual(HttpStatusCode.OK, answer.Status);
                 Assert.Contains("Please sign in", answer.Html);
             }
             Assert.Equal(before, Stock(c, "SSTO.aspx", "sscode", "SS01", "1001"));
+            Assert.Equal(distBefore, Stock(c, "DistTO.aspx", "distcode", "D101", "1001"));
         }
 
         [Fact]
@@ -95,6 +97,7 @@ namespace RindsWeb.Tests
             Assert.Equal("Input Valid Item ID!", c.Call("SSTO.aspx", "SaveImpTO", Line(SsToD202, "9999", "Invalid ID!", "1")));
             Assert.Equal("Input Valid Item ID!", c.Call("DistTO.aspx", "SaveImpTO", Line(D202ToRt2021, "9999", "Invalid ID!", "1")));
             Assert.DoesNotContain((string)c.Call("SSTO.aspx", "SaveImpTO", Line(SsToD202, "1002", "Paracetamol 500", "two")), new[] { "", "Add Successful!" });
+            Assert.DoesNotContain((string)c.Call("DistTO.aspx", "SaveImpTO", Line(D202ToRt2021, "1002", "Paracetamol 500", "two")), new[] { "", "Add Successful!" });
             Assert.Equal(ssPending, Lines(c.Call("SSTO.aspx", "LoadDR", ssLines)).Count);
             Assert.Equal(distPending, Lines(c.Call("DistTO.aspx", "LoadDR", distLines)).Count);
         }
@@ -107,7 +110,8 @@ namespace RindsWeb.Tests
             {
                 Assert.Equal("Stock Exist", c.Call(page, "CheckQty", Args("itemstk", "80", "itemqty", "81")));
                 Assert.Equal("", c.Call(page, "CheckQty", Args("itemstk", "80", "itemqty", "80")));
-                if (page == "SSTO.aspx") Assert.Equal("Stock Exist", c.Call(page, "CheckQty", Args("itemstk", "40000", "itemqty", "40001")));
+                Assert.Equal("Stock Exist", c.Call(page, "CheckQty", Args("itemstk", "40000", "itemqty", "40001")));
+                Assert.NotEqual("", c.Call(page, "CheckQty", Args("itemstk", "80", "itemqty", "two")));
             }
         }
 
