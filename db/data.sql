@@ -64,7 +64,7 @@ INSERT INTO rinds.i_tbl_stk (trntype, impcode, item_id, qty) VALUES
  ('NR', 'D202', '1002', 80);
 
 -- Posted importer transfers out: T0001 to T0004 to distributors (received, see i_tbl_dist_in),
--- T0005 and T0006 to an SS that has not received them yet.
+-- T0005 and T0006 to an SS that has not received them yet; T0007 to a distributor, not posted.
 INSERT INTO rinds.i_tbl_imptrn_out (trnid, oid, trnno, invno, trntype, impcode, impoutcodess, impoutcodedi, item_id, item_name, item_class, group_name, qty, sample_qty, landing_cost, status, s_ss, udt) VALUES
  ('1', 'O0001', 'T0001', '0001', 'IO', 'IMP01', NULL, 'D101', '1001', 'Amoxicillin 500', 'Antibiotic', 'G1', 100, 5, 100.00, 'Y', 'N', '2026-06-05 10:00'),
  ('2', 'O0002', 'T0001', '0001', 'IO', 'IMP01', NULL, 'D101', '1002', 'Paracetamol 500', 'Analgesic', 'G1', 50, 0, 20.00, 'Y', 'N', '2026-06-05 10:00'),
@@ -75,7 +75,8 @@ INSERT INTO rinds.i_tbl_imptrn_out (trnid, oid, trnno, invno, trntype, impcode, 
  ('7', 'O0007', 'T0004', '0004', 'IO', 'IMP02', NULL, 'D202', '1002', 'Paracetamol 500', 'Analgesic', 'G1', 80, 0, 20.00, 'Y', 'N', '2026-06-20 14:00'),
  ('8', 'O0008', 'T0005', '0005', 'IO', 'IMP01', 'SS01', NULL, '1001', 'Amoxicillin 500', 'Antibiotic', 'G1', 25, 2, 100.00, 'Y', 'N', '2026-06-22 12:00'),
  ('9', 'O0009', 'T0005', '0005', 'IO', 'IMP01', 'SS01', NULL, '1002', 'Paracetamol 500', 'Analgesic', 'G1', 10, 0, 20.00, 'Y', 'N', '2026-06-22 12:00'),
- ('10', 'O0010', 'T0006', '0006', 'IO', 'IMP02', 'SS02', NULL, '1005', 'Cefixime 200', 'Antibiotic', 'G1', 12, 0, 80.00, 'Y', 'N', '2026-06-25 16:00');
+ ('10', 'O0010', 'T0006', '0006', 'IO', 'IMP02', 'SS02', NULL, '1005', 'Cefixime 200', 'Antibiotic', 'G1', 12, 0, 80.00, 'Y', 'N', '2026-06-25 16:00'),
+ ('11', 'O0011', 'T0007', '0007', 'IO', 'IMP01', NULL, 'D101', '1001', 'Amoxicillin 500', 'Antibiotic', 'G1', 7, 0, 100.00, 'N', 'N', '2026-06-08 10:00');
 
 INSERT INTO rinds.i_tbl_dist_in (distcode, trnno, item_id, qty, sample_qty, landing_cost) VALUES
  ('D101', 'T0001', '1001', 100, 5, 100.00),

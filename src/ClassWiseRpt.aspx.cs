@@ -65,7 +65,7 @@ public partial class ClassWiseRpt : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            lblError.Text = ex.Message;
         }
     }
     protected void zoneDownList_SelectedIndexChanged(object sender, EventArgs e)
@@ -77,7 +77,7 @@ public partial class ClassWiseRpt : System.Web.UI.Page
             string prmsFlag = (Session["PRMS"].ToString());
             string countryCode = Session["COUNTRY_CODE"].ToString();
             string zoneCode = zoneDownList.SelectedValue.ToString();
-                String sql1 = "SELECT im.IMPORTER_CODE||'--'|| im.IMPORTER_NAME AS Name,im.IMPORTER_CODE FROM \r\nRINDS.I_TBL_IMPORTER im,RINDS.I_TBL_LOCATION lc\r\nwhere im.COUNTRY_CODE=lc.LOCATIONCODE\r\nand lc.COUNTRYCODE='" + countryCode + "' and im.ZONE_CODE='" + zoneCode.Replace("'", "''") + "' ORDER BY IMPORTER_CODE ASC";
+                String sql1 = "SELECT im.IMPORTER_CODE||'--'|| im.IMPORTER_NAME AS Name,im.IMPORTER_CODE FROM \r\nRINDS.I_TBL_IMPORTER im,RINDS.I_TBL_LOCATION lc\r\nwhere im.COUNTRY_CODE=lc.LOCATIONCODE\r\nand lc.COUNTRYCODE='" + countryCode + "'" + (string.IsNullOrEmpty(zoneCode) ? "" : " and im.ZONE_CODE='" + zoneCode.Replace("'", "''") + "'") + " ORDER BY IMPORTER_CODE ASC";
                 DataSet ds = new DataSet();
                 clsWeb = new ClsPrgWeb("OleDb");
                 ds = clsWeb.DataSetOle(sql1, "Cat");
@@ -93,13 +93,14 @@ public partial class ClassWiseRpt : System.Web.UI.Page
                 }
                 else
                 {
+                    impDropDownList.Items.Clear();
                     lblError.Text = "You have no assign any Importer";
                 }
           
         }
         catch (Exception ex)
         {
-
+            lblError.Text = ex.Message;
         }
     }
    
@@ -130,7 +131,7 @@ where io.IMPCODE in (select IMPORTER_CODE from rinds.I_TBL_IMPORTER where COUNTR
 and im.COUNTRY_CODE in (select COUNTRY_CODE from rinds.I_TBL_IMPORTER where IMPORTER_CODE in (select IMPORTER_CODE from rinds.I_TBL_IMPORTER where COUNTRYID='" + sessionCountryId + @"' " + filter + @" ))
 and io.ITEM_ID=im.ITEM_CODE
 and io.STATUS='Y'
-and TO_DATE (io.udt, 'DD/MM/YY') BETWEEN TO_DATE ('" + fromdate.Replace("'", "''") + @"','DD/MM/YYYY') 
+and TO_DATE (io.udt, 'DD/MM/YY') BETWEEN TO_DATE ('" + fromdate.Replace("'", "''") + @"','DD/MM/YY') 
 AND TO_DATE ('" + todate.Replace("'", "''") + @"','DD/MM/YY')
 group by im.ITEM_CLASS_CODE
 ) A 

@@ -86,7 +86,7 @@ public partial class Contribution : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            lblError.Text = ex.Message;
         }
     }
 
@@ -117,7 +117,7 @@ public partial class Contribution : System.Web.UI.Page
             else
             {
 				
-                string sql = "select ITEM_CLASS Class,SUM(LANDING_COST) VALUE from RINDS.I_TBL_IMPTRN_OUT WHERE IMPCODE='" + importerCode.Replace("'", "''") + "' and TO_DATE(UDT,'DD/MM/YY') BETWEEN TO_DATE ('" + fromdate.Replace("'", "''") + "','DD/MM/YYYY') AND TO_DATE('" + todate.Replace("'", "''") + "','DD/MM/YY') GROUP by ITEM_CLASS";
+                string sql = "select ITEM_CLASS Class,SUM(QTY*LANDING_COST) VALUE from RINDS.I_TBL_IMPTRN_OUT WHERE IMPCODE='" + importerCode.Replace("'", "''") + "' and TO_DATE(UDT,'DD/MM/YY') BETWEEN TO_DATE ('" + fromdate.Replace("'", "''") + "','DD/MM/YY') AND TO_DATE('" + todate.Replace("'", "''") + "','DD/MM/YY') GROUP by ITEM_CLASS";
 
                 DataSet ds = new DataSet();
                 clsWeb = new ClsPrgWeb("OleDb");
@@ -152,6 +152,7 @@ public partial class Contribution : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            lblError.Text = ex.Message;
         }
 
     }

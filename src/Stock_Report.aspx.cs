@@ -56,6 +56,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
         }
         catch (Exception ex)
         { 
+            lblError.Text = ex.Message;
         }
     }
 
@@ -77,15 +78,16 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
                 distDropDownList.DataTextField = "Name";
                 distDropDownList.DataBind();
                 distDropDownList.Items.Insert(0, "Select");
-                GridView1.DataSource = ""; GridView1.DataBind();
+                GridView1.DataSource = null; GridView1.DataBind();
             }
             else
             {
-                GridView1.DataSource = ""; GridView1.DataBind();
+                distDropDownList.Items.Clear();
+                GridView1.DataSource = null; GridView1.DataBind();
             }
         }
         catch (Exception ex)
-        { }
+        { lblmsg1.Text = ex.Message; }
     }
 
     protected void distDropDownList_SelectedIndexChanged(object sender, EventArgs e)
@@ -116,7 +118,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
                     dist = "Select";
                 }
 
-                if (imp == "Select")
+                if (imp == "Select" || imp == "")
                 {
                     lblmsg1.Text = "Plz Select Importer";
                 }
@@ -180,7 +182,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
                     dist = "Select";
                 }
 
-                if (imp == "Select")
+                if (imp == "Select" || imp == "")
                 {
                     lblmsg1.Text = "Plz Select Importer";
                 }
@@ -229,14 +231,14 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
             }
         }
         catch (Exception ex)
-        { }
+        { lblmsg1.Text = ex.Message; }
     }
 
     protected void btnExport_Click(object sender, EventArgs e)
     {
         Response.Clear();
         Response.Buffer = true;
-        Response.AddHeader("content-disposition", "attachment;filename=stockrpt" + DateTime.Now + ".xls");
+        Response.AddHeader("content-disposition", "attachment;filename=\"stockrpt" + DateTime.Now + ".xls\"");
         Response.Charset = "";
         Response.ContentType = "application/vnd.ms-excel";
         using (StringWriter sw = new StringWriter())
@@ -257,7 +259,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
                 row.BackColor = System.Drawing.Color.White;
                 foreach (TableCell cell in row.Cells)
                 {
-                    if (row.RowIndex % 2 == 0)
+                    if (row.RowIndex % 2 != 0)
                     {
                         cell.BackColor = GridView1.AlternatingRowStyle.BackColor;
                     }

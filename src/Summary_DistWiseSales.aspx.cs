@@ -75,7 +75,7 @@ public partial class Summary_DistWiseSales : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            lblError.Text = ex.Message;
 
         }
     }

@@ -122,14 +122,14 @@ if (!Page.IsPostBack)
             string to = txttodate.Text;
             string imp=impDropDownList.SelectedValue.ToString();
             
-            if (imp != " ")
+            if (imp != "")
             {
                  string imp_nm=impDropDownList.SelectedItem.ToString();
                 // Rows are grouped by item and landing cost, so one item sold at two costs gives
                 // two rows. Value is total quantity times landing cost divided by 1000; for
                 // example 250 units at a cost of 40 give 10.
                 string sel = "select io.ITEM_ID,io.ITEM_NAME,sum(io.QTY) qty,sum(io.SAMPLE_QTY) sample_qty,((sum(io.QTY)*io.LANDING_COST)/1000) Value  FROM rinds.i_tbl_imptrn_out io " +
-                             " WHERE TO_DATE (io.udt, 'DD/MM/YY') BETWEEN TO_DATE ('" + from.Replace("'", "''") + "','DD/MM/YYYY') " +
+                             " WHERE TO_DATE (io.udt, 'DD/MM/YY') BETWEEN TO_DATE ('" + from.Replace("'", "''") + "','DD/MM/YY') " +
                                      " AND TO_DATE ('" + to.Replace("'", "''") + "','DD/MM/YY')  AND io.impcode = '" + imp.Replace("'", "''") + "' " +
                               " GROUP BY io.ITEM_ID,io.ITEM_NAME,io.LANDING_COST";
                 DataSet ds = new DataSet();
@@ -196,11 +196,15 @@ if (!Page.IsPostBack)
                
 
             }
+            else
+            {
+                lblError.Text = "Plz Select Importer";
+            }
 
         }
         catch (Exception ex)
         {
-
+            lblError.Text = ex.Message;
 
         }
     }
@@ -234,7 +238,7 @@ if (!Page.IsPostBack)
         HtmlTextWriter htmltextwrtter = new HtmlTextWriter(strwritter);
         Response.Cache.SetCacheability(HttpCacheability.NoCache);
         Response.ContentType = "application/vnd.ms-excel";
-        Response.AddHeader("Content-Disposition", "attachment;filename=" + FileName);
+        Response.AddHeader("Content-Disposition", "attachment;filename=\"" + FileName + "\"");
         GridView1.GridLines = GridLines.Both;
         GridView1.HeaderStyle.Font.Bold = true;
         GridView1.RenderControl(htmltextwrtter);

@@ -61,7 +61,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
             }
         }
         catch (Exception ex)
-        { }
+        { lblError.Text = ex.Message; }
     }
 
     protected void impDropDownList_SelectedIndexChanged(object sender, EventArgs e)
@@ -84,11 +84,12 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
             }
             else
             {
+                baseDropDownList.Items.Clear();
                 lblError.Text= "You have no assign any Importer";
             }
         }
         catch (Exception ex)
-        { }
+        { lblError.Text = ex.Message; }
     }
 
     protected void btnShow_Click(object sender, EventArgs e)
@@ -176,6 +177,7 @@ and sr.IMP_CODE='" + impcode.Replace("'", "''") + @"'
 and io.IMPOUTCODEDI=dt.DIST_CODE
 and io.GROUP_NAME=sr.GROUP_NAME
 and io.IMPCODE=sr.IMP_CODE
+and io.STATUS='Y'
 AND TO_DATE (io.udt, 'DD/MM/YY') BETWEEN TO_DATE ('" + fdt + @"','DD/MM/YYYY')
                                           AND TO_DATE ('" + tdt + @"','DD/MM/YYYY')
 group by io.ITEM_ID,io.ITEM_NAME,io.GROUP_NAME,sr.SR_ID,sr.SR_NAME,dt.ADDR2
@@ -214,6 +216,7 @@ order by dt.ADDR2,io.GROUP_NAME";
         }
         catch (Exception ex)
         {
+            lblmsg.Text = ex.Message;
         }
     }
 

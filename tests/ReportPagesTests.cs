@@ -65,6 +65,16 @@ namespace RindsWeb.Tests
         }
 
         [Fact]
+        public void SalesReportReadsBothDatesWithTheSameYearMask()
+        {
+            // IMP01 also sold in May (T0901, T0902): a two-digit from-year must not reach back to them.
+            WebPage full = ShowSales("IMP01", "01/06/2026", "30/06/2026");
+            WebPage twoDigit = ShowSales("IMP01", "01/06/26", "30/06/26");
+            Assert.Equal(full.Text("lbltotalqty"), twoDigit.Text("lbltotalqty"));
+            Assert.Equal(Rows(full.Html), Rows(twoDigit.Html));
+        }
+
+        [Fact]
         public void SalesReportExportsTheGridAsExcel()
         {
             WebPage page = ShowSales("IMP02", "01/06/2026", "20/06/2026");
@@ -137,6 +147,9 @@ namespace RindsWeb.Tests
             Assert.Equal(4600m, Dec(rows[1][3]));
             Assert.Equal("130.00", page.Text("lbltotalqty"));
             Assert.Equal("6200.00", page.Text("lbltotalvalue"));
+            page = site.Pick(page, "zoneDownList", "");
+            Assert.Contains("IMP01", page.Options("impDropDownList"));
+            Assert.Contains("IMP02", page.Options("impDropDownList"));
         }
 
         [Fact]
@@ -182,6 +195,17 @@ namespace RindsWeb.Tests
             Assert.Matches("(?s)1005.*Cefixime 200.*SR05.*20.*1.60", page.Html);
             Assert.Equal("50.00", page.Text("lblDtotalqty"));
             Assert.Equal("4.60", page.Text("lblDtotalvalue"));
+        }
+
+        [Fact]
+        public void SrWiseDetailCountsTheSameLinesAsTheSummary()
+        {
+            // IMP01's June to D101 (Mirpur, G1): T0001 is posted, T0007 is not.
+            WebPage page = site.Pick(site.Get("srwiserpt.aspx"), "impDropDownList", "IMP01");
+            page = site.Post(page, ("txtfromdate", "01/06/2026"), ("txttodate", "30/06/2026"), ("btnShow", "Show"));
+            Assert.Equal(new[] { "Mirpur", "G1", "Habib Rahman", "SR01", "150" }, Rows(page.Html)[0].Take(5));
+            page = site.Post(page, (Regex.Match(page.Html, "name=\"([^\"]*btnSelect)\"").Groups[1].Value, "Select"));
+            Assert.Equal("150.00", page.Text("lblDtotalqty"));
         }
 
         [Fact]

@@ -72,11 +72,11 @@ namespace RindsWeb.Tests
             Assert.Equal("IMP02", page.Text("txtImporterCode"));
             page = client.Post(page, ("txtfromdate", "01/06/2026"), ("txttodate", "30/06/2026"), ("btnShow", "Show"));
             Assert.Contains("Beta Traders", page.Text("lblmsg"));
-            // Landing costs of June: Antibiotic 100 + 80 + 80, Analgesic 20.
+            // Quantity x landing cost of June: Antibiotic 30 x 100 + 20 x 80 + 12 x 80 = 5560, Analgesic 80 x 20 = 1600.
             var shares = Regex.Matches(page.Html, "<td>([\\d.]+) ?%<br />(\\w+)</td>").Cast<Match>()
                 .ToDictionary(m => m.Groups[2].Value, m => decimal.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture));
-            Assert.Equal(92.86m, shares["Antibiotic"]);
-            Assert.Equal(7.14m, shares["Analgesic"]);
+            Assert.Equal(77.65m, shares["Antibiotic"]);
+            Assert.Equal(22.35m, shares["Analgesic"]);
             Assert.Equal(100m, shares.Values.Sum());
         }
 
