@@ -518,9 +518,9 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
             int tot = ds.Tables[0].Rows.Count;
             if (tot > 0)
             {
-                int damlty = Convert.ToInt32(ds.Tables[0].Rows[0]["QTY"].ToString());
-                int damlsam = Convert.ToInt32(ds.Tables[0].Rows[0]["SAMPLE_QTY"].ToString());
-                int Qty = damlty + damlsam;
+                int qty = Convert.ToInt32(ds.Tables[0].Rows[0]["QTY"].ToString());
+                int sampleQty = Convert.ToInt32(ds.Tables[0].Rows[0]["SAMPLE_QTY"].ToString());
+                int totalQty = qty + sampleQty;
                 var distcode = ds.Tables[0].Rows[0]["DISTCODE"].ToString();
                 var itemid = ds.Tables[0].Rows[0]["ITEM_ID"].ToString();
                 var landingcost = Convert.ToDecimal(ds.Tables[0].Rows[0]["LANDING_COST"].ToString());
@@ -535,7 +535,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
                 if (tot1 > 0)
                 {
                     ArrayList stock = new ArrayList();
-                    string upstk = "update RINDS.I_TBL_STK set QTY=QTY+" + Qty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distcode) + "' AND ITEM_ID='" +
+                    string upstk = "update RINDS.I_TBL_STK set QTY=QTY+" + totalQty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distcode) + "' AND ITEM_ID='" +
                                       SqlText(itemid) + "'";
                     stock.Add(upstk);
                     if (stock.Count > 0)

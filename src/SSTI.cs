@@ -219,7 +219,7 @@ public partial class SSTI : System.Web.UI.Page
         CheckSignIn();
         List<Zone> details = new List<Zone>();
         Zone txn = null;
-        string ddd = "";
+        string msg = "";
         try
         {
 
@@ -296,20 +296,20 @@ public partial class SSTI : System.Web.UI.Page
 
                     }
                 }
-                ddd = "Add Successful!";
+                msg = "Add Successful!";
             }
             else
             {
-                ddd="No Data";
+                msg="No Data";
             }
 
 
         }
         catch (Exception ex)
         {
-            ddd = ex.Message;
+            msg = ex.Message;
         }
-        return ddd;
+        return msg;
     }
 
 }

@@ -125,11 +125,11 @@ public partial class SSTO : System.Web.UI.Page
         try
         {
             string SQL = "SELECT DIST_CODE||'--'||DIST_NAME AS Name,DIST_CODE FROM Rinds.I_TBL_DIST where IMPORTER_CODE='" + Esc(importer) + "' and ACTIVE='Y' and COUNTRY_CODE='" + Esc(areacode) + "'  order by DIST_NAME ASC";
-            DataSet cat_subcat = new DataSet();
+            DataSet ds = new DataSet();
             clsWeb = new ClsPrgWeb("OleDb");
-            cat_subcat = clsWeb.DataSetOle(SQL, "Cat");
+            ds = clsWeb.DataSetOle(SQL, "Cat");
 
-            distDropDownList.DataSource = cat_subcat.Tables[0];
+            distDropDownList.DataSource = ds.Tables[0];
             distDropDownList.DataValueField = "DIST_CODE";
             distDropDownList.DataTextField = "Name";
             distDropDownList.DataBind();
@@ -187,13 +187,13 @@ public partial class SSTO : System.Web.UI.Page
     public static string CheckItem(string itemid, string sscode, string areacode)
     {
         CheckSignIn();
-        string mature = "";
+        string msg = "";
         try
         {
 
             if (sscode == "")
             {
-                mature = "PLz select SS-Code-Name";
+                msg = "PLz select SS-Code-Name";
             }
             else
             {
@@ -225,28 +225,28 @@ public partial class SSTO : System.Web.UI.Page
                     {
                         string message2 = "Stock :";
                         string itemstk = dsstk.Tables[0].Rows[0]["QTY"].ToString();
-                        mature = id + "," + itemname + ",F: " + factor + "," + unitprice + "," + message2 + "," + itemstk + "," + itemclas + "," + itemsubclas + "," + itemgrp;
+                        msg = id + "," + itemname + ",F: " + factor + "," + unitprice + "," + message2 + "," + itemstk + "," + itemclas + "," + itemsubclas + "," + itemgrp;
                     }
                     else
                     {
                         string message2 = "Stock :";
                         int itemstk = 0;
-                        mature = id + "," + itemname + ",F: " + factor + "," + unitprice + "," + message2 + "," + itemstk + "," + itemclas + "," + itemsubclas + "," + itemgrp;
+                        msg = id + "," + itemname + ",F: " + factor + "," + unitprice + "," + message2 + "," + itemstk + "," + itemclas + "," + itemsubclas + "," + itemgrp;
                     }
                 }
                 else
                 {
-                    mature = "Invalid ID!";
+                    msg = "Invalid ID!";
                 }
             }
 
         }
         catch (Exception ex)
         {
-            mature = ex.Message;
+            msg = ex.Message;
         }
 
-        return mature;
+        return msg;
     }
 
 
@@ -255,26 +255,26 @@ public partial class SSTO : System.Web.UI.Page
 
     public static string CheckQty(string itemstk, string itemqty)
     {
-        string mature = "";
+        string msg = "";
         try
         {
             int qty = Convert.ToInt32(itemqty.ToString());
             int stock = Convert.ToInt32(itemstk.ToString());
             if (qty <= stock)
             {
-                mature = "";
+                msg = "";
             }
             else
             {
-                mature = "Stock Exist";
+                msg = "Stock Exist";
             }
         }
         catch (Exception ex)
         {
-            mature = ex.Message;
+            msg = ex.Message;
         }
 
-        return mature;
+        return msg;
     }
 
 
@@ -286,12 +286,12 @@ public partial class SSTO : System.Web.UI.Page
         CheckSignIn();
 
 
-        string mature = "";
+        string msg = "";
         try
         {
             if (itemname == "Invalid ID!")
             {
-                mature = "Input Valid Item ID!";
+                msg = "Input Valid Item ID!";
             }
             else
             {
@@ -362,17 +362,17 @@ public partial class SSTO : System.Web.UI.Page
                             Db.ExecuteCmdList(msgcollction);
                         }
                     }
-                    mature = "Add Successful!";
+                    msg = "Add Successful!";
                 }
-                else { mature = "Error!"; }
+                else { msg = "Error!"; }
             }
         }
         catch (Exception ex)
         {
-            mature = ex.Message;
+            msg = ex.Message;
         }
 
-        return mature;
+        return msg;
     }
 
 
@@ -381,8 +381,8 @@ public partial class SSTO : System.Web.UI.Page
     public static List<Zone> LoadDR(string sscode, string distcode, string status)
     {
         CheckSignIn();
-        List<Zone> Init = new List<Zone>();
-        Zone dmd = null;
+        List<Zone> details = new List<Zone>();
+        Zone txn = null;
         try
         {
             ClsPrgWeb Db = new ClsPrgWeb();
@@ -395,21 +395,21 @@ public partial class SSTO : System.Web.UI.Page
             {
                 for (int i = 0; i < count; i++)
                 {
-                    dmd = new Zone();
-                    dmd.OID = ds.Tables[0].Rows[i]["OID"].ToString();
-                    dmd.ITEM_ID = ds.Tables[0].Rows[i]["ITEM_ID"].ToString();
-                    dmd.ITEM_NAME = ds.Tables[0].Rows[i]["ITEM_NAME"].ToString();
-                    dmd.QTY = ds.Tables[0].Rows[i]["QTY"].ToString();
-                    dmd.SAM_QTY = ds.Tables[0].Rows[i]["SAMPLE_QTY"].ToString();
-                    dmd.LANDING_COST = ds.Tables[0].Rows[i]["LANDING_COST"].ToString();
-                    Init.Add(dmd);
+                    txn = new Zone();
+                    txn.OID = ds.Tables[0].Rows[i]["OID"].ToString();
+                    txn.ITEM_ID = ds.Tables[0].Rows[i]["ITEM_ID"].ToString();
+                    txn.ITEM_NAME = ds.Tables[0].Rows[i]["ITEM_NAME"].ToString();
+                    txn.QTY = ds.Tables[0].Rows[i]["QTY"].ToString();
+                    txn.SAM_QTY = ds.Tables[0].Rows[i]["SAMPLE_QTY"].ToString();
+                    txn.LANDING_COST = ds.Tables[0].Rows[i]["LANDING_COST"].ToString();
+                    details.Add(txn);
                 }
             }
 
         }
         catch (Exception)
         { throw; }
-        return Init.ToList();
+        return details.ToList();
     }
 
 
@@ -419,7 +419,7 @@ public partial class SSTO : System.Web.UI.Page
     {
         CheckSignIn();
 
-        string mature = "";
+        string msg = "";
         try
         { 
             Random random1 = new Random(); int Key1 = random1.Next(100001, 999999); string k1 = Key1.ToString();
@@ -439,16 +439,16 @@ public partial class SSTO : System.Web.UI.Page
 
 
 
-                mature = " Save All Successful! TRN-OUT-NO is " + oid;
+                msg = " Save All Successful! TRN-OUT-NO is " + oid;
             }
 
         }
         catch (Exception ex)
         {
-            mature = ex.Message;
+            msg = ex.Message;
         }
 
-        return mature;
+        return msg;
     }
 
     [System.Web.Services.WebMethod(EnableSession = true)]
@@ -456,7 +456,7 @@ public partial class SSTO : System.Web.UI.Page
     {
         CheckSignIn();
 
-        string mature = "";
+        string msg = "";
         try
         {
             ClsPrgWeb Db = new ClsPrgWeb();
@@ -468,9 +468,9 @@ public partial class SSTO : System.Web.UI.Page
             if (countqty > 0)
             {
 
-                int exqty = Convert.ToInt32(dsqty.Tables[0].Rows[0]["QTY"].ToString());
-                int exqty1 = Convert.ToInt32(dsqty.Tables[0].Rows[0]["SAMPLE_QTY"].ToString());
-                int exqty2 = exqty + exqty1;
+                int qty = Convert.ToInt32(dsqty.Tables[0].Rows[0]["QTY"].ToString());
+                int sampleQty = Convert.ToInt32(dsqty.Tables[0].Rows[0]["SAMPLE_QTY"].ToString());
+                int totalQty = qty + sampleQty;
 
 
 
@@ -489,7 +489,7 @@ public partial class SSTO : System.Web.UI.Page
                 {
                     ArrayList msgcollction = new ArrayList();
 
-                    string qry2 = "update RINDS.I_TBL_STK set QTY=QTY+" + exqty2 + " WHERE TRNTYPE='NR' AND IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itmid) + "'";
+                    string qry2 = "update RINDS.I_TBL_STK set QTY=QTY+" + totalQty + " WHERE TRNTYPE='NR' AND IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itmid) + "'";
                     msgcollction.Add(qry2);
 
                     if (msgcollction.Count > 0)
@@ -507,9 +507,9 @@ public partial class SSTO : System.Web.UI.Page
                             msgcollection = new ArrayList();
 
 
-                            mature = "Delete Successfull!";
+                            msg = "Delete Successfull!";
                         }
-                        else { mature = "Error!"; }
+                        else { msg = "Error!"; }
                     }
                 }
 
@@ -518,9 +518,9 @@ public partial class SSTO : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            mature = ex.Message;
+            msg = ex.Message;
         }
 
-        return mature;
+        return msg;
     }
 }
