@@ -149,15 +149,13 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
                 int cntds1row = ds1.Tables[0].Rows.Count;
                 if (cntds1row > 0)
                 {
-                    ArrayList updtStkList = deleteList;
                     String SQLStkStmnt = "update RINDS.I_TBL_STK set QTY=QTY+" + totaQty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(impCode) + "' AND ITEM_ID='" + SqlText(itemId) + "'";
-                    updtStkList.Add(SQLStkStmnt);
-                    if (updtStkList.Count > 0)
+                    deleteList.Add(SQLStkStmnt);
+                    if (deleteList.Count > 0)
                     {
-                        ArrayList deleteTransList = deleteList;
                         String delTransStmt = "DELETE from RINDS.I_TBL_IMPTRN_OUT where ITEM_ID='" + SqlText(itemid) + "' and TRNNO='" + SqlText(TRNno) + "'";
-                        deleteTransList.Add(delTransStmt);
-                        if (deleteTransList.Count > 0)
+                        deleteList.Add(delTransStmt);
+                        if (deleteList.Count > 0)
                         {
                             lblError.Text = "Delete Successfull!";
                         }
@@ -191,15 +189,13 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
                 int cntds3row = ds3.Tables[0].Rows.Count;
                 if (cntds3row > 0)
                 {
-                    ArrayList updtStkList1 = deleteList;
                     String SQLStkStmnt1 = "update RINDS.I_TBL_STK set QTY=QTY-" + stkDistQty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distImpCode1) + "' AND ITEM_ID='" + SqlText(distItemId1) + "'";
-                    updtStkList1.Add(SQLStkStmnt1);
-                    if (updtStkList1.Count > 0)
+                    deleteList.Add(SQLStkStmnt1);
+                    if (deleteList.Count > 0)
                     {
-                        ArrayList deleteTransList1 = deleteList;
                         String delTransStmt1 = "DELETE from RINDS.I_TBL_DIST_IN where ITEM_ID='" + SqlText(distItemID) + "' and TRNNO='" + SqlText(TRNno) + "'";
-                        deleteTransList1.Add(delTransStmt1);
-                        if (deleteTransList1.Count > 0)
+                        deleteList.Add(delTransStmt1);
+                        if (deleteList.Count > 0)
                         {
                             lblError.Text = "Delete Successfull!";
                         }
@@ -318,9 +314,8 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
         if (cntds1row > 0)
         {
             int qt1 = Convert.ToInt32(chkQty.Text) - Convert.ToInt32(txtQty.Text);
-            ArrayList updtStkList = updtList;
             String SQLStkStmnt = "update RINDS.I_TBL_STK set QTY=QTY+" + qt1 + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(ChkImpCode.Text) + "' AND ITEM_ID='" + SqlText(txtItemId.Text) + "'";
-            updtStkList.Add(SQLStkStmnt);
+            updtList.Add(SQLStkStmnt);
         }
         //Edit for Distributor Transaction, as the delete does
         DataSet ds2 = clsWeb.DataSetOle("SELECT DISTCODE,QTY FROM RINDS.I_TBL_DIST_IN WHERE ITEM_ID=@p0 and TRNNO=@p1", "Cat", txtItemId.Text, TRNno);

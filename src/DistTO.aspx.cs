@@ -382,28 +382,26 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
                     {
                         var IssueQty = Convert.ToInt32(qty) + Convert.ToInt32(sam_qty);
                         var landcost = Convert.ToDecimal(landingprice);
-                        ArrayList stock = cmd;
                         string upstk = "update RINDS.I_TBL_STK set QTY=QTY-" + IssueQty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(distcode) + "' AND ITEM_ID='" +
                                        SqlText(itemid) + "'";
-                        stock.Add(upstk);
-                        if (stock.Count > 0)
+                        cmd.Add(upstk);
+                        if (cmd.Count > 0)
                         {
                             _clsWeb = new ClsPrgWeb("OraDb");
-                            _clsWeb.ExecuteCmdList(stock);
+                            _clsWeb.ExecuteCmdList(cmd);
                         }
                     }
                     else
                     {
-                        ArrayList stock = cmd;
 
                         var IssueQty = Convert.ToInt32(qty) + Convert.ToInt32(sam_qty);
                         var insqty = "insert into RINDS.I_TBL_STK(TRNTYPE,IMPCODE,ITEM_ID,QTY) values('NR','" + SqlText(distcode) + "','" +
                                      SqlText(itemid) + "','" + -IssueQty + "')";
-                        stock.Add(insqty);
-                        if (stock.Count > 0)
+                        cmd.Add(insqty);
+                        if (cmd.Count > 0)
                         {
                             _clsWeb = new ClsPrgWeb("OraDb");
-                            _clsWeb.ExecuteCmdList(stock);
+                            _clsWeb.ExecuteCmdList(cmd);
                         }
                     }
 
@@ -541,14 +539,13 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
                     if (stock.Count > 0)
                     {
                         // The stock change and the delete run in one transaction.
-                        ArrayList ddcmd = stock;
                         string exto = "DELETE from RINDS.I_TBL_DIST_OUT where OID='" + SqlText(tran) + "'";
-                        ddcmd.Add(exto);
-                        if (ddcmd.Count > 0)
+                        stock.Add(exto);
+                        if (stock.Count > 0)
                         {
                             _clsWeb = new ClsPrgWeb("OraDb");
-                            _clsWeb.ExecuteCmdList(ddcmd);
-                            ddcmd = new ArrayList();
+                            _clsWeb.ExecuteCmdList(stock);
+                            stock = new ArrayList();
                             msg = "Delete Successfull!";
                         }
                         else

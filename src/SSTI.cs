@@ -271,27 +271,24 @@ public partial class SSTI : System.Web.UI.Page
                         {
                             int updtqty = Convert.ToInt32(txn.QTY) + Convert.ToInt32(txn.SAM_QTY);
                                 decimal landingcost = Convert.ToDecimal(txn.LANDING_COST);
-                                ArrayList stockupdt = insert_ir;
                             
                                 string query3 = "update RINDS.I_TBL_STK set QTY=QTY+" + updtqty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(txn.impoutcodess) + "' AND ITEM_ID='" + SqlText(txn.ITEM_ID) + "'";
-                                stockupdt.Add(query3);
+                                insert_ir.Add(query3);
                         }
                         else
                         {
-                            ArrayList stockupdt = insert_ir;
                             int qty = Convert.ToInt32(txn.QTY) + Convert.ToInt32(txn.SAM_QTY);
                             string query3 = "insert into RINDS.I_TBL_STK(TRNTYPE,IMPCODE,ITEM_ID,QTY) "
                                             + "values('NR','" + SqlText(txn.impoutcodess) + "','" + SqlText(txn.ITEM_ID) + "','" + qty + "')";
-                            stockupdt.Add(query3);
+                            insert_ir.Add(query3);
                         }
-                        ArrayList insert_stk = insert_ir;
 
                         string query6 = "update RINDS.I_TBL_IMPTRN_OUT set  S_SS='Y' WHERE TRNTYPE='IO' AND IMPOUTCODESS='" + SqlText(txn.impoutcodess) + "'  AND TRNNO='" + SqlText(txn.TRN_NO) + "' AND ITEM_ID='" + SqlText(txn.ITEM_ID) + "'";
-                        insert_stk.Add(query6);
-                        if (insert_stk.Count > 0)
+                        insert_ir.Add(query6);
+                        if (insert_ir.Count > 0)
                         {
                             webObj = new ClsPrgWeb("OraDb");
-                            webObj.ExecuteCmdList(insert_stk);
+                            webObj.ExecuteCmdList(insert_ir);
                         }
 
                     }

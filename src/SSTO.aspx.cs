@@ -337,29 +337,27 @@ public partial class SSTO : System.Web.UI.Page
                         decimal avgrate = Convert.ToDecimal(landingprice);
 
 
-                        ArrayList msgcollction = msgcollection;
 
                         string qry2 = "update RINDS.I_TBL_STK set QTY=QTY-" + newqty + " WHERE TRNTYPE='NR' AND IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itemid) + "'";
-                        msgcollction.Add(qry2);
+                        msgcollection.Add(qry2);
 
-                        if (msgcollction.Count > 0)
+                        if (msgcollection.Count > 0)
                         {
                             Db = new ClsPrgWeb("OraDb");
-                            Db.ExecuteCmdList(msgcollction);
+                            Db.ExecuteCmdList(msgcollection);
                         }
                     }
                     else
                     {
-                        ArrayList msgcollction = msgcollection;
                         int mqty = -(Convert.ToInt32(qty) + Convert.ToInt32(sam_qty));
 
                         string qry1 = "insert into RINDS.I_TBL_STK(TRNTYPE,IMPCODE,ITEM_ID,QTY) values('NR','" + Esc(sscode) + "','" + Esc(itemid) + "','" + mqty + "')";
-                        msgcollction.Add(qry1);
+                        msgcollection.Add(qry1);
 
-                        if (msgcollction.Count > 0)
+                        if (msgcollection.Count > 0)
                         {
                             Db = new ClsPrgWeb("OraDb");
-                            Db.ExecuteCmdList(msgcollction);
+                            Db.ExecuteCmdList(msgcollection);
                         }
                     }
                     msg = "Add Successful!";
@@ -487,15 +485,14 @@ public partial class SSTO : System.Web.UI.Page
                 int countstk = dsstk.Tables[0].Rows.Count;
                 if (countstk > 0)
                 {
-                    ArrayList msgcollction = new ArrayList();
+                    ArrayList msgcollection = new ArrayList();
 
                     string qry2 = "update RINDS.I_TBL_STK set QTY=QTY+" + totalQty + " WHERE TRNTYPE='NR' AND IMPCODE='" + Esc(sscode) + "' AND ITEM_ID='" + Esc(itmid) + "'";
-                    msgcollction.Add(qry2);
+                    msgcollection.Add(qry2);
 
-                    if (msgcollction.Count > 0)
+                    if (msgcollection.Count > 0)
                     {
                         // The stock change and the delete run in one transaction.
-                        ArrayList msgcollection = msgcollction;
                         string SQLdelete = "DELETE from RINDS.I_TBL_SS_OUT where OID='" + Esc(tran) + "'";
                         msgcollection.Add(SQLdelete);
 
