@@ -99,8 +99,8 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
             decimal sum = 0;
             for (int i = ds.Tables[0].Rows.Count, j = 0; i > j; ++j)
             {
-                decimal lnCost = Convert.ToDecimal(ds.Tables[0].Rows[j]["QTY"].ToString());
-                sum += lnCost;
+                decimal qty = Convert.ToDecimal(ds.Tables[0].Rows[j]["QTY"].ToString());
+                sum += qty;
             }
             lbltotalqty.Text = sum.ToString("#0.00");
             txttotalqty.Visible = true;
@@ -137,7 +137,7 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
             {
                 int imptotalQty = Convert.ToInt32(ds.Tables[0].Rows[0]["QTY"].ToString());
                 int sampleQty = Convert.ToInt32(ds.Tables[0].Rows[0]["SAMPLE_QTY"].ToString());
-                int totaQty = imptotalQty + sampleQty;
+                int totalQty = imptotalQty + sampleQty;
                 string impCode = ds.Tables[0].Rows[0]["IMPCODE"].ToString();
                 string itemId = ds.Tables[0].Rows[0]["ITEM_ID"].ToString();
                 decimal lndCost = Convert.ToDecimal(ds.Tables[0].Rows[0]["LANDING_COST"].ToString());
@@ -149,7 +149,7 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
                 int cntds1row = ds1.Tables[0].Rows.Count;
                 if (cntds1row > 0)
                 {
-                    String SQLStkStmnt = "update RINDS.I_TBL_STK set QTY=QTY+" + totaQty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(impCode) + "' AND ITEM_ID='" + SqlText(itemId) + "'";
+                    String SQLStkStmnt = "update RINDS.I_TBL_STK set QTY=QTY+" + totalQty + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(impCode) + "' AND ITEM_ID='" + SqlText(itemId) + "'";
                     deleteList.Add(SQLStkStmnt);
                     if (deleteList.Count > 0)
                     {
@@ -232,8 +232,8 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
             decimal sum = 0;
             for (int i = ds.Tables[0].Rows.Count, j = 0; i > j; ++j)
             {
-                decimal lnCost = Convert.ToDecimal(ds.Tables[0].Rows[j]["QTY"].ToString());
-                sum += lnCost;
+                decimal qty = Convert.ToDecimal(ds.Tables[0].Rows[j]["QTY"].ToString());
+                sum += qty;
             }
             lbltotalqty.Text = sum.ToString("#0.00");
             txttotalqty.Visible = true;
@@ -313,17 +313,17 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
         int cntds1row = ds1.Tables[0].Rows.Count;
         if (cntds1row > 0)
         {
-            int qt1 = Convert.ToInt32(chkQty.Text) - Convert.ToInt32(txtQty.Text);
-            String SQLStkStmnt = "update RINDS.I_TBL_STK set QTY=QTY+" + qt1 + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(ChkImpCode.Text) + "' AND ITEM_ID='" + SqlText(txtItemId.Text) + "'";
+            int qtyDiff = Convert.ToInt32(chkQty.Text) - Convert.ToInt32(txtQty.Text);
+            String SQLStkStmnt = "update RINDS.I_TBL_STK set QTY=QTY+" + qtyDiff + " WHERE TRNTYPE='NR' AND IMPCODE='" + SqlText(ChkImpCode.Text) + "' AND ITEM_ID='" + SqlText(txtItemId.Text) + "'";
             updtList.Add(SQLStkStmnt);
         }
         //Edit for Distributor Transaction, as the delete does
         DataSet ds2 = clsWeb.DataSetOle("SELECT DISTCODE,QTY FROM RINDS.I_TBL_DIST_IN WHERE ITEM_ID=@p0 and TRNNO=@p1", "Cat", txtItemId.Text, TRNno);
         if (ds2.Tables[0].Rows.Count > 0)
         {
-            int distQt = Convert.ToInt32(ds2.Tables[0].Rows[0]["QTY"].ToString()) - newQty;
+            int distQtyDiff = Convert.ToInt32(ds2.Tables[0].Rows[0]["QTY"].ToString()) - newQty;
             updtList.Add(new object[] { "update RINDS.I_TBL_DIST_IN set QTY=@p0,LANDING_COST=@p1 WHERE ITEM_ID=@p2 and TRNNO=@p3", newQty, Convert.ToDecimal(LandCost), txtItemId.Text, TRNno });
-            updtList.Add(new object[] { "update RINDS.I_TBL_STK set QTY=QTY-@p0 WHERE TRNTYPE='NR' AND IMPCODE=@p1 AND ITEM_ID=@p2", distQt, ds2.Tables[0].Rows[0]["DISTCODE"].ToString(), txtItemId.Text });
+            updtList.Add(new object[] { "update RINDS.I_TBL_STK set QTY=QTY-@p0 WHERE TRNTYPE='NR' AND IMPCODE=@p1 AND ITEM_ID=@p2", distQtyDiff, ds2.Tables[0].Rows[0]["DISTCODE"].ToString(), txtItemId.Text });
         }
         if (updtList.Count > 0)
         {

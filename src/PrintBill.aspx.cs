@@ -39,9 +39,9 @@ public partial class PrintBill : System.Web.UI.Page
     {
         return value == null ? null : value.Replace("'", "''");
     }
-    private void LoadBill(string tN)
+    private void LoadBill(string trnNo)
     {
-        String SQLString = "SELECT distinct(im.IMPORTER_NAME) impName,im.ADDR1,im.ADDR2,im.ADDR3,im.CONTACT_NUMBER,im.EMAIL, DS.DIST_NAME,DS.ADDR2 daddr2,ds.ADDR3 daddr3,\r\nds.CONTACT_NUMBER dconno,TO_CHAR(io.UDT,'DD/MM/YYYY') UDT,im.TAXNO,io.INVNO   \r\nFROM RINDS.I_TBL_IMPTRN_OUT io,RINDS.I_TBL_DIST ds,RINDS.I_TBL_IMPORTER im\r\nWHERE IO.TRNNO='" + SqlText(tN) + "'\r\nAND io.IMPOUTCODEDI= ds.DIST_CODE\r\nand io.IMPCODE=ds.IMPORTER_CODE\r\nand io.IMPCODE=im.IMPORTER_CODE";
+        String SQLString = "SELECT distinct(im.IMPORTER_NAME) impName,im.ADDR1,im.ADDR2,im.ADDR3,im.CONTACT_NUMBER,im.EMAIL, DS.DIST_NAME,DS.ADDR2 daddr2,ds.ADDR3 daddr3,\r\nds.CONTACT_NUMBER dconno,TO_CHAR(io.UDT,'DD/MM/YYYY') UDT,im.TAXNO,io.INVNO   \r\nFROM RINDS.I_TBL_IMPTRN_OUT io,RINDS.I_TBL_DIST ds,RINDS.I_TBL_IMPORTER im\r\nWHERE IO.TRNNO='" + SqlText(trnNo) + "'\r\nAND io.IMPOUTCODEDI= ds.DIST_CODE\r\nand io.IMPCODE=ds.IMPORTER_CODE\r\nand io.IMPCODE=im.IMPORTER_CODE";
         DataSet ds = new DataSet();
         clsWeb = new ClsPrgWeb("OleDb");
         ds = clsWeb.DataSetOle(SQLString, "Cat");
@@ -62,9 +62,9 @@ public partial class PrintBill : System.Web.UI.Page
             lblPartyAddrs.Text = ds.Tables[0].Rows[0]["daddr2"].ToString();
         }
     }
-    private void LoadMasterData(string tN)
+    private void LoadMasterData(string trnNo)
     {
-        String SQLString = "SELECT ROW_NUMBER() OVER (ORDER BY IO.OID) SL, IO.ITEM_ID,ITM.ITEM_NAME, IO.QTY,IO.LANDING_COST,'0' Disc, (IO.QTY*IO.LANDING_COST) VALUE\r\nFROM RINDS.I_TBL_IMPTRN_OUT io,I_TBL_ITEM_MASTER ITM,RINDS.I_TBL_IMPORTER im\r\nWHERE IO.TRNNO='"+SqlText(tN)+"'\r\nAND IO.IMPCODE=IM.IMPORTER_CODE\r\nAND IM.COUNTRY_CODE=ITM.COUNTRY_CODE\r\nAND IO.ITEM_ID=ITM.ITEM_CODE";
+        String SQLString = "SELECT ROW_NUMBER() OVER (ORDER BY IO.OID) SL, IO.ITEM_ID,ITM.ITEM_NAME, IO.QTY,IO.LANDING_COST,'0' Disc, (IO.QTY*IO.LANDING_COST) VALUE\r\nFROM RINDS.I_TBL_IMPTRN_OUT io,I_TBL_ITEM_MASTER ITM,RINDS.I_TBL_IMPORTER im\r\nWHERE IO.TRNNO='"+SqlText(trnNo)+"'\r\nAND IO.IMPCODE=IM.IMPORTER_CODE\r\nAND IM.COUNTRY_CODE=ITM.COUNTRY_CODE\r\nAND IO.ITEM_ID=ITM.ITEM_CODE";
         DataSet ds = new DataSet();
         clsWeb = new ClsPrgWeb("OleDb");
         ds = clsWeb.DataSetOle(SQLString, "Cat");

@@ -255,23 +255,23 @@ public partial class RTLopen : System.Web.UI.Page
             lblmsg.BackColor = System.Drawing.Color.Red;
             return;
         }
-        Retailer p = new Retailer();
-        p.rtlcode = txtrtlcode.Text;
-        p.rtlname = txtrtlname.Text;
-        p.addrs1 = txtaddress1.Text;
-        p.addrs2 = Convert.ToString(BaseDropDownList.SelectedItem);
-        p.addrs3 = txtaddress3.Text;
-        p.contactperson = txtcontactperson.Text;
-        p.email = txtemail.Text;
-        p.regioncode = regionDropDownList.SelectedValue.ToString();
-        p.zonecode = zoneDropDownList.SelectedValue.ToString();
-        p.importer = impDropDownList.SelectedValue.ToString();
-        p.distributor = DistDropDownList.SelectedValue.ToString();
+        Retailer retailer = new Retailer();
+        retailer.rtlcode = txtrtlcode.Text;
+        retailer.rtlname = txtrtlname.Text;
+        retailer.addrs1 = txtaddress1.Text;
+        retailer.addrs2 = Convert.ToString(BaseDropDownList.SelectedItem);
+        retailer.addrs3 = txtaddress3.Text;
+        retailer.contactperson = txtcontactperson.Text;
+        retailer.email = txtemail.Text;
+        retailer.regioncode = regionDropDownList.SelectedValue.ToString();
+        retailer.zonecode = zoneDropDownList.SelectedValue.ToString();
+        retailer.importer = impDropDownList.SelectedValue.ToString();
+        retailer.distributor = DistDropDownList.SelectedValue.ToString();
         string location = locationDropDownList.SelectedValue.ToString();
         string countryid = Session["COUNTRYID"].ToString();
 
-        p.PanCard = txtPanCard.Text;
-        if (p.rtlcode == "" || p.rtlname == "" || p.addrs1 == "" || p.addrs2=="" || p.addrs2 == "Select")
+        retailer.PanCard = txtPanCard.Text;
+        if (retailer.rtlcode == "" || retailer.rtlname == "" || retailer.addrs1 == "" || retailer.addrs2=="" || retailer.addrs2 == "Select")
         {
             lblmsg.Text = "Please input Required Field";
             lblmsg.Visible = true;
@@ -279,7 +279,7 @@ public partial class RTLopen : System.Web.UI.Page
             lblmsg.BackColor = System.Drawing.Color.Red;
             return;
         }
-        if (p.regioncode == "Select" || p.zonecode == "Select" || p.importer == "Select" || p.distributor == "Select" || location=="" || location == "Select")
+        if (retailer.regioncode == "Select" || retailer.zonecode == "Select" || retailer.importer == "Select" || retailer.distributor == "Select" || location=="" || location == "Select")
         {
             lblmsg.Text = "Please Select Required Field";
             lblmsg.Visible = true;
@@ -287,12 +287,12 @@ public partial class RTLopen : System.Web.UI.Page
             lblmsg.BackColor = System.Drawing.Color.Red;
             return;
         }
-        string cmst = "select RETL_CODE from RINDS.I_TBL_RETL where RETL_CODE='" + SqlText(p.rtlcode) + "'";
+        string cmst = "select RETL_CODE from RINDS.I_TBL_RETL where RETL_CODE='" + SqlText(retailer.rtlcode) + "'";
         DataSet dsx = new DataSet();
         clsWeb = new ClsPrgWeb("OleDb");
         dsx = clsWeb.DataSetOle(cmst, "Cat");
-        int mradd = dsx.Tables[0].Rows.Count;
-        if (mradd > 0)
+        int nrows = dsx.Tables[0].Rows.Count;
+        if (nrows > 0)
         {
             lblmsg.Text = "This Retailer Code Already Exist";
             lblmsg.Visible = true;
@@ -305,7 +305,7 @@ public partial class RTLopen : System.Web.UI.Page
         ArrayList priminsert = new ArrayList();
 
         string Query = "INSERT INTO RINDS.I_TBL_RETL(RETL_CODE,RETL_NAME,ADDR1,ADDR2,ADDR3,CONTACT_PERSON,EMAIL,REGION_CODE,ZONE_CODE,IMPORTER_CODE,DIST_CODE,COUNTRY_CODE,COUNTRYID,PAN_CARD_NO)\r\n" +
-       "VALUES('" + SqlText(p.rtlcode) + "','" + p.rtlname.Replace("'", "''") + "','" + SqlText(p.addrs1) + "', '" + SqlText(p.addrs2) + "',  '" + SqlText(p.addrs3) + "'  ,'" + SqlText(p.contactperson) + "','" + SqlText(p.email) + "','" + SqlText(p.regioncode) + "','" + SqlText(p.zonecode) + "','" + SqlText(p.importer) + "','" + SqlText(p.distributor) + "', '" + SqlText(location) + "','" + SqlText(countryid) + "','" + SqlText(p.PanCard) + "')";
+       "VALUES('" + SqlText(retailer.rtlcode) + "','" + retailer.rtlname.Replace("'", "''") + "','" + SqlText(retailer.addrs1) + "', '" + SqlText(retailer.addrs2) + "',  '" + SqlText(retailer.addrs3) + "'  ,'" + SqlText(retailer.contactperson) + "','" + SqlText(retailer.email) + "','" + SqlText(retailer.regioncode) + "','" + SqlText(retailer.zonecode) + "','" + SqlText(retailer.importer) + "','" + SqlText(retailer.distributor) + "', '" + SqlText(location) + "','" + SqlText(countryid) + "','" + SqlText(retailer.PanCard) + "')";
 
         priminsert.Add(Query);
 

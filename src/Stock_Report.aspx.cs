@@ -124,7 +124,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
                 }
                 else if (imp != "" && dist == "Select")
                 {
-                    string imp1 = impDropDownList.SelectedItem.ToString();
+                    string impName = impDropDownList.SelectedItem.ToString();
                     string sql = @"SELECT vi.company, vi.item_code, vi.item_name, vi.unit, vi.qty,
        ROUND (im.imp_land_price, 0) rate, ROUND (vi.VALUE/1000, 2) VALUE
   FROM rinds.v_imp vi, rinds.i_tbl_item_master im, rinds.I_TBL_IMPORTER ip
@@ -139,17 +139,17 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
                     {
                         GridView1.DataSource = results;
                         GridView1.DataBind();
-                        lblmsg.Text = "Stocks for " + imp1 + "";
+                        lblmsg.Text = "Stocks for " + impName + "";
                         btnExport.Visible = true;
                     }
                     else
                     {
-                        lblmsg1.Text = "Stocks is Empty for " + imp1 + "";
+                        lblmsg1.Text = "Stocks is Empty for " + impName + "";
                     }
                 }
                 else if ((imp != "" && dist != ""))
                 {
-                    string dist1 = distDropDownList.SelectedItem.ToString();
+                    string distName = distDropDownList.SelectedItem.ToString();
                     string sql = @"SELECT vt.COMPANY,vt.ITEM_CODE,vt.ITEM_NAME,vt.UNIT,vt.QTY,round(im.IMP_LAND_PRICE,2) Rate,  round(vt.VALUE/1000,2) VALUE  FROM RINDS.V_DIST vt,RINDS.I_TBL_ITEM_MASTER im  WHERE vt.DIST_CODE='" + dist + @"'  and vt.ITEM_CODE=im.ITEM_CODE  and im.COUNTRY_CODE='" + COUNTRY_CODE + "'";
                     DataSet results = new DataSet(); clsWeb = new ClsPrgWeb("OleDb");
                     results = clsWeb.DataSetOle(sql, "Cat");
@@ -157,12 +157,12 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
                     {
                         GridView1.DataSource = results;
                         GridView1.DataBind();
-                        lblmsg.Text = "Stocks for " + dist1 + "";
+                        lblmsg.Text = "Stocks for " + distName + "";
                         btnExport.Visible = true;
                     }
                     else
                     {
-                        lblmsg1.Text = "Stocks is Empty for " + dist1 + "";
+                        lblmsg1.Text = "Stocks is Empty for " + distName + "";
                     }
                 }
                 else
@@ -188,7 +188,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
                 }
                 else if (imp != "" && dist == "Select")
                 {
-                    string imp1 = impDropDownList.SelectedItem.ToString();
+                    string impName = impDropDownList.SelectedItem.ToString();
                     string sql = @"SELECT vi.COMPANY,vi.ITEM_CODE,vi.ITEM_NAME,vi.UNIT,vi.QTY,round(im.IMP_LAND_PRICE,2) Rate,  round(vi.VALUE/1000,2) VALUE  FROM RINDS.V_IMP vi,RINDS.I_TBL_ITEM_MASTER im  WHERE vi.IMPORTER_CODE='" + imp + @"'  and vi.ITEM_CODE=im.ITEM_CODE  and im.COUNTRY_CODE='" + COUNTRY_CODE + "'";
                     DataSet results = new DataSet(); clsWeb = new ClsPrgWeb("OleDb");
                     results = clsWeb.DataSetOle(sql, "Cat");
@@ -196,17 +196,17 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
                     {
                         GridView1.DataSource = results;
                         GridView1.DataBind();
-                        lblmsg.Text = "Stocks for " + imp1 + "";
+                        lblmsg.Text = "Stocks for " + impName + "";
                         btnExport.Visible = true;
                     }
                     else
                     {
-                        lblmsg1.Text = "Stocks is Empty for " + imp1 + "";
+                        lblmsg1.Text = "Stocks is Empty for " + impName + "";
                     }
                 }
                 else if ((imp != "" && dist != ""))
                 {
-                    string dist1 = distDropDownList.SelectedItem.ToString();
+                    string distName = distDropDownList.SelectedItem.ToString();
                     string sql = @"SELECT vt.COMPANY,vt.ITEM_CODE,vt.ITEM_NAME,vt.UNIT,vt.QTY,round(im.IMP_LAND_PRICE,2) Rate,  round(vt.VALUE/1000,2) VALUE  FROM RINDS.V_DIST vt,RINDS.I_TBL_ITEM_MASTER im  WHERE vt.DIST_CODE='" + dist + @"'  and vt.ITEM_CODE=im.ITEM_CODE  and im.COUNTRY_CODE='" + COUNTRY_CODE + "'";
                     DataSet results = new DataSet(); clsWeb = new ClsPrgWeb("OleDb");
                     results = clsWeb.DataSetOle(sql, "Cat");
@@ -214,12 +214,12 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
                     {
                         GridView1.DataSource = results;
                         GridView1.DataBind();
-                        lblmsg.Text = "Stocks for " + dist1 + "";
+                        lblmsg.Text = "Stocks for " + distName + "";
                         btnExport.Visible = true;
                     }
                     else
                     {
-                        lblmsg1.Text = "Stocks is Empty for " + dist1 + "";
+                        lblmsg1.Text = "Stocks is Empty for " + distName + "";
                     }
                 }
                 else

@@ -23,17 +23,16 @@ public partial class Summary_SRWiseSales : System.Web.UI.Page
         string areacode = Session["COUNTRY_CODE"].ToString();
         if (!Page.IsPostBack)
         { 
-             LoadImpWiseSales();
+             LoadSRWiseSales();
         }
     }
-    private void LoadImpWiseSales()
+    private void LoadSRWiseSales()
     {
-        string a = Session["COUNTRY_CODE"].ToString();
-        string SQL2 = "SELECT vi.*\r\nFROM rinds.v_srwisesales vi,RINDS.I_TBL_LOCATION lc\r\nwhere vi.LC=lc.LOCATIONCODE\r\nand lc.COUNTRYCODE='" + a.Replace("'", "''") + "'\r\norder by ic asc";
+        string cc = Session["COUNTRY_CODE"].ToString();
+        string SQL2 = "SELECT vi.*\r\nFROM rinds.v_srwisesales vi,RINDS.I_TBL_LOCATION lc\r\nwhere vi.LC=lc.LOCATIONCODE\r\nand lc.COUNTRYCODE='" + cc.Replace("'", "''") + "'\r\norder by ic asc";
         DataSet ds2 = new DataSet();
         clsWeb = new ClsPrgWeb("OleDb");
         ds2 = clsWeb.DataSetOle(SQL2, "Cat");
-        int count2 = ds2.Tables[0].Rows.Count;
         if (ds2.Tables[0].Rows.Count > 0)
         {
             rpt2.DataSource = ds2;

@@ -86,17 +86,16 @@ public partial class Summary_DistWiseSales : System.Web.UI.Page
     protected void btnShowMonth_Click(object sender, EventArgs e)
     {
         string  cont = Session["COUNTRY_CODE"].ToString();
-        string imp11 = impDropDownList.SelectedValue.ToString();
         string imp = impDropDownList.SelectedValue.ToString();
 
 
         // The code is inlined with quotes doubled. "Select" sends an empty code.
-        string sel11 = "SELECT vi.* FROM rinds.V_DISTWISESALES vi\r\n" +
-                    "where vi.IC='" + imp11.Replace("'", "''") + "' order by vi.DISTRIBUTOR_NAME";
+        string sel = "SELECT vi.* FROM rinds.V_DISTWISESALES vi\r\n" +
+                    "where vi.IC='" + imp.Replace("'", "''") + "' order by vi.DISTRIBUTOR_NAME";
 
         DataSet ds1 = new DataSet();
         clsWeb = new ClsPrgWeb("OleDb");
-        ds1 = clsWeb.DataSetOle(sel11, "Cat");
+        ds1 = clsWeb.DataSetOle(sel, "Cat");
 
 
         if (ds1.Tables[0].Rows.Count > 0)

@@ -34,11 +34,11 @@ public partial class Summary_SRWise : System.Web.UI.Page
         string country_code = Session["COUNTRY_CODE"].ToString();
         if (!Page.IsPostBack)
         {
-            LoadImpWiseSales();
+            LoadSRWiseSales();
 
         }
     }
-    private void LoadImpWiseSales()
+    private void LoadSRWiseSales()
     {
         string cc = Session["COUNTRY_CODE"].ToString();
         string strSql1 = "SELECT vi.*\r\n" +

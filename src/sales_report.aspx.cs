@@ -234,16 +234,16 @@ if (!Page.IsPostBack)
         // The file name embeds DateTime.Now in the server's culture format, so it may contain
         // spaces, slashes or colons.
         string FileName = "sales_rpt" + DateTime.Now + ".xls";
-        StringWriter strwritter = new StringWriter();
-        HtmlTextWriter htmltextwrtter = new HtmlTextWriter(strwritter);
+        StringWriter strwriter = new StringWriter();
+        HtmlTextWriter htmltextwriter = new HtmlTextWriter(strwriter);
         Response.Cache.SetCacheability(HttpCacheability.NoCache);
         Response.ContentType = "application/vnd.ms-excel";
         Response.AddHeader("Content-Disposition", "attachment;filename=\"" + FileName + "\"");
         GridView1.GridLines = GridLines.Both;
         GridView1.HeaderStyle.Font.Bold = true;
-        GridView1.RenderControl(htmltextwrtter);
+        GridView1.RenderControl(htmltextwriter);
          
-        Response.Write(strwritter.ToString());
+        Response.Write(strwriter.ToString());
         // Response.End stops the page here so no page markup follows the table.
         Response.End();
     }

@@ -164,15 +164,15 @@ order by dt.ADDR2,io.GROUP_NAME";
     {
         string fdt = txtfromdate.Text.Replace("'", "''"); string tdt = txttodate.Text.Replace("'", "''");
         lblmsg.Text = "";
-        string oid = e.CommandArgument.ToString();
-        Session["oid"] = oid.ToString();
+        string srId = e.CommandArgument.ToString();
+        Session["oid"] = srId.ToString();
         try
         {
             string impcode = impDropDownList.SelectedValue.ToString();
             string sql = @"SELECT dt.ADDR2, io.GROUP_NAME,sr.SR_NAME,io.ITEM_ID,io.ITEM_NAME, sr.SR_ID,sum(io.QTY) qty, round((sum(io.QTY*io.LANDING_COST)/1000),2) value
 FROM RINDS.I_TBL_IMPTRN_OUT io, RINDS.I_TBL_DIST dt, RINDS.I_TBL_SR sr
 where dt.ADDR2=sr.BASE_NAME
-and sr.SR_ID='" + oid.Replace("'", "''") + @"'
+and sr.SR_ID='" + srId.Replace("'", "''") + @"'
 and sr.IMP_CODE='" + impcode.Replace("'", "''") + @"'
 and io.IMPOUTCODEDI=dt.DIST_CODE
 and io.GROUP_NAME=sr.GROUP_NAME
