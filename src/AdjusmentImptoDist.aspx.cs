@@ -75,7 +75,7 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
     {
 
         string trno = txtTransactionNo.Text;
-        string impcode = impDropDownList.SelectedValue.ToString();
+        string impcode = impDropDownList.SelectedValue;
         if (impcode == "Select" || impcode == "")
         {
             lblError.Text = "Plz Select Importer Code";
@@ -92,7 +92,7 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
         ds = clsWeb.DataSetOle(SQLString, "Cat");
         if (ds.Tables[0].Rows.Count > 0)
         {
-            ViewState["TrnNo"] = trno.ToString();
+            ViewState["TrnNo"] = trno;
             rpt.DataSource = ds;
             rpt.DataBind();
 
@@ -123,7 +123,7 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
         {
             string itemid = e.CommandArgument.ToString();
             string TRNno = ViewState["TrnNo"].ToString();
-            string impcode = impDropDownList.SelectedValue.ToString();
+            string impcode = impDropDownList.SelectedValue;
             // Both sides of the line are deleted in one transaction, the distributor side only with
             // the importer side.
             ArrayList deleteList = new ArrayList();
@@ -257,7 +257,7 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
         {
             string itemId = e.CommandArgument.ToString();
             string TRNno = ViewState["TrnNo"].ToString();
-            string impcode = impDropDownList.SelectedValue.ToString();
+            string impcode = impDropDownList.SelectedValue;
             string SQLString = "SELECT ITEM_ID,ITEM_NAME,QTY,SAMPLE_QTY,LANDING_COST,IMPCODE FROM RINDS.I_TBL_IMPTRN_OUT where ITEM_ID='" + SqlText(itemId) + "' AND TRNNO='" + SqlText(TRNno) + "'";
             DataSet ds = new DataSet();
             clsWeb = new ClsPrgWeb("OleDb");
@@ -272,7 +272,7 @@ public partial class AdjusmentImptoDist : System.Web.UI.Page
                 txtLandingCost.Text = ds.Tables[0].Rows[0]["LANDING_COST"].ToString();
                 chkQty.Text = ds.Tables[0].Rows[0]["QTY"].ToString();
                 ChkImpCode.Text = ds.Tables[0].Rows[0]["IMPCODE"].ToString();
-                ViewState["OID"] = itemId.ToString();
+                ViewState["OID"] = itemId;
                 btnEdit.Visible = true;
             }
             else

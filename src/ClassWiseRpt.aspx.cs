@@ -76,7 +76,7 @@ public partial class ClassWiseRpt : System.Web.UI.Page
             string usertype = Session["USER_TYPE"].ToString();
             string prmsFlag = (Session["PRMS"].ToString());
             string countryCode = Session["COUNTRY_CODE"].ToString();
-            string zoneCode = zoneDownList.SelectedValue.ToString();
+            string zoneCode = zoneDownList.SelectedValue;
                 String sql1 = "SELECT im.IMPORTER_CODE||'--'|| im.IMPORTER_NAME AS Name,im.IMPORTER_CODE FROM \r\nRINDS.I_TBL_IMPORTER im,RINDS.I_TBL_LOCATION lc\r\nwhere im.COUNTRY_CODE=lc.LOCATIONCODE\r\nand lc.COUNTRYCODE='" + countryCode + "'" + (string.IsNullOrEmpty(zoneCode) ? "" : " and im.ZONE_CODE='" + zoneCode.Replace("'", "''") + "'") + " ORDER BY IMPORTER_CODE ASC";
                 DataSet ds = new DataSet();
                 clsWeb = new ClsPrgWeb("OleDb");

@@ -94,7 +94,7 @@ public partial class Contribution : System.Web.UI.Page
     protected void impDropDownList_SelectedIndexChanged(object sender, EventArgs e)
     {
         
-        txtImporterCode.Text = impDropDownList.SelectedValue.ToString();
+        txtImporterCode.Text = impDropDownList.SelectedValue;
         lblError.Text = "";
         lblmsg.Text = "";
     }
@@ -103,7 +103,7 @@ public partial class Contribution : System.Web.UI.Page
     {
         try
         {
-            string importerCode = impDropDownList.SelectedValue.ToString();
+            string importerCode = impDropDownList.SelectedValue;
             string importerName = impDropDownList.SelectedItem.ToString();  
             string fromdate = txtfromdate.Text;
             string todate = txttodate.Text;

@@ -117,7 +117,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
             String p_corcode = Session["USERID"].ToString();
             String USERTYPE = Session["USER_TYPE"].ToString();
 
-            String impcode = this.impDropDownList.SelectedValue.ToString();
+            String impcode = this.impDropDownList.SelectedValue;
             String areacode = Session["COUNTRY_CODE"].ToString();
             var cmdtext = "select DIST_CODE||'--'||DIST_NAME as Name,DIST_CODE from RINDS.I_TBL_DIST " +
                 "WHERE IMPORTER_CODE='" + SqlText(impcode) + "' and COUNTRY_CODE='" + SqlText(areacode) + "'" +
@@ -148,8 +148,8 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
 
     protected void distDropDownList_SelectedIndexChanged(object sender, EventArgs e)
     {
-        String impcode = this.impDropDownList.SelectedValue.ToString();
-        String distcode = this.distDropDownList.SelectedValue.ToString();
+        String impcode = this.impDropDownList.SelectedValue;
+        String distcode = this.distDropDownList.SelectedValue;
         String areacode = Session["COUNTRY_CODE"].ToString();
 
         try
@@ -168,7 +168,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
         }
         catch (Exception ex)
         {
-            this.lblError.Text = ex.Message.ToString();
+            this.lblError.Text = ex.Message;
         }
     }
 
@@ -346,7 +346,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
                 var hour = DateTime.Now.Hour.ToString();
                 var min = DateTime.Now.Minute.ToString();
                 var sec = DateTime.Now.Second.ToString();
-                var id = no.ToString() + year + month + day + hour + min + sec;
+                var id = no + year + month + day + hour + min + sec;
 
                 var trnType = "IO";
 
@@ -477,7 +477,7 @@ public partial class DistTO : System.Web.UI.Page, System.Web.SessionState.IRequi
             var hour = DateTime.Now.Hour.ToString();
             var min = DateTime.Now.Minute.ToString();
             var sec = DateTime.Now.Second.ToString();
-            var id = no.ToString() + year + month + day + hour + min + sec;
+            var id = no + year + month + day + hour + min + sec;
 
             ClsPrgWeb _clsWeb = new ClsPrgWeb();
             ArrayList cmd = new ArrayList();

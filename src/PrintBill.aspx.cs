@@ -28,7 +28,7 @@ public partial class PrintBill : System.Web.UI.Page
         string COUNTRY_CODE = Session["COUNTRY_CODE"].ToString();
         if (!Page.IsPostBack && !string.IsNullOrWhiteSpace(Request.QueryString["TrnNo"]))
         {
-            string TRNno = Request.QueryString["TRNno"].ToString();
+            string TRNno = Request.QueryString["TRNno"];
             LoadMasterData(TRNno);
             LoadBill(TRNno);
         }

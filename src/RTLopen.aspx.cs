@@ -78,7 +78,7 @@ public partial class RTLopen : System.Web.UI.Page
         {
 
 
-            string importer = impDropDownList.SelectedValue.ToString();
+            string importer = impDropDownList.SelectedValue;
 
 
             string cmd = "select b.BASE_ID,b.BASE_NAME from rinds.I_TBL_BASE b where b.IMP_CODE='" + SqlText(importer) + "' order by b.BASE_NAME";
@@ -127,7 +127,7 @@ public partial class RTLopen : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblmsg.Text = ex.Message.ToString();
+            lblmsg.Text = ex.Message;
         }
     }
     private void LoadAllRegion()
@@ -170,14 +170,14 @@ public partial class RTLopen : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblmsg.Text = ex.Message.ToString();
+            lblmsg.Text = ex.Message;
         }
     }
     protected void regionDropDownList_SelectedIndexChanged(object sender, EventArgs e)
     {
         try
         {
-            string region_code = regionDropDownList.SelectedValue.ToString();
+            string region_code = regionDropDownList.SelectedValue;
             string cmd = "select ZONE_CODE,ZONE_NAME from RINDS.I_TBL_ZONEMASTER where REGION_CODE='" + SqlText(region_code) + "' order by ZONE_NAME";
             DataSet ds = new DataSet();
             clsWeb = new ClsPrgWeb("OleDb");
@@ -205,7 +205,7 @@ public partial class RTLopen : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblmsg.Text = ex.Message.ToString();
+            lblmsg.Text = ex.Message;
         }
     }
     private void Loadimpname()
@@ -238,7 +238,7 @@ public partial class RTLopen : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblmsg.Text = ex.Message.ToString();
+            lblmsg.Text = ex.Message;
         }
     }
 
@@ -263,11 +263,11 @@ public partial class RTLopen : System.Web.UI.Page
         retailer.addrs3 = txtaddress3.Text;
         retailer.contactperson = txtcontactperson.Text;
         retailer.email = txtemail.Text;
-        retailer.regioncode = regionDropDownList.SelectedValue.ToString();
-        retailer.zonecode = zoneDropDownList.SelectedValue.ToString();
-        retailer.importer = impDropDownList.SelectedValue.ToString();
-        retailer.distributor = DistDropDownList.SelectedValue.ToString();
-        string location = locationDropDownList.SelectedValue.ToString();
+        retailer.regioncode = regionDropDownList.SelectedValue;
+        retailer.zonecode = zoneDropDownList.SelectedValue;
+        retailer.importer = impDropDownList.SelectedValue;
+        retailer.distributor = DistDropDownList.SelectedValue;
+        string location = locationDropDownList.SelectedValue;
         string countryid = Session["COUNTRYID"].ToString();
 
         retailer.PanCard = txtPanCard.Text;

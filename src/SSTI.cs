@@ -128,7 +128,7 @@ public partial class SSTI : System.Web.UI.Page
     protected void ssDropDownList_SelectedIndexChanged(object sender, EventArgs e)
     {
         lblError.Text = "";
-        string sscode = ssDropDownList.SelectedValue.ToString();
+        string sscode = ssDropDownList.SelectedValue;
         if (sscode == "Select" || sscode == "")
         {
             lblError.Text = "Please Select SS Code-Name";

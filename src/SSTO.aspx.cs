@@ -89,7 +89,7 @@ public partial class SSTO : System.Web.UI.Page
         {
             string userid = Session["USERID"].ToString();
             string accounttype = Session["USER_TYPE"].ToString();
-            string importer = impDropDownList.SelectedValue.ToString();
+            string importer = impDropDownList.SelectedValue;
 
             string areacode = Session["COUNTRY_CODE"].ToString();
             string SQL = "SELECT SS_CODE||'--'|| SS_NAME AS Name,SS_CODE FROM RINDS.I_TBL_SS where IMPORTER_CODE='" + Esc(importer) + "' and COUNTRY_CODE='" + Esc(areacode) + "' ORDER BY SS_NAME ASC";
@@ -119,8 +119,8 @@ public partial class SSTO : System.Web.UI.Page
 
     protected void ssDropDownList_SelectedIndexChanged(object sender, EventArgs e)
     {
-        string importer = impDropDownList.SelectedValue.ToString();
-        string ssid = ssDropDownList.SelectedValue.ToString();
+        string importer = impDropDownList.SelectedValue;
+        string ssid = ssDropDownList.SelectedValue;
         string areacode = Session["COUNTRY_CODE"].ToString();
         try
         {
@@ -136,7 +136,7 @@ public partial class SSTO : System.Web.UI.Page
             distDropDownList.Items.Insert(0, "Select");
         }
         catch (Exception ex)
-        { lblError.Text = ex.Message.ToString(); }
+        { lblError.Text = ex.Message; }
     }
 
     protected void distDropDownList_SelectedIndexChanged(object sender, EventArgs e)
@@ -302,7 +302,7 @@ public partial class SSTO : System.Web.UI.Page
 
                 Random random1 = new Random(); int Key1 = random1.Next(100001, 999999); string k1 = Key1.ToString();
                 string day = DateTime.Now.Day.ToString(); string mon = DateTime.Now.Month.ToString(); string yr = DateTime.Now.Year.ToString(); string hr = DateTime.Now.Hour.ToString(); string mint = DateTime.Now.Minute.ToString(); string sec = DateTime.Now.Second.ToString();
-                string oid = k1.ToString() + yr + mon + day + hr + mint + sec;
+                string oid = k1 + yr + mon + day + hr + mint + sec;
                 string trntype = "IO";
                 ClsPrgWeb Db = new ClsPrgWeb();
                 ArrayList msgcollection = new ArrayList();
@@ -422,7 +422,7 @@ public partial class SSTO : System.Web.UI.Page
         { 
             Random random1 = new Random(); int Key1 = random1.Next(100001, 999999); string k1 = Key1.ToString();
             string day = DateTime.Now.Day.ToString(); string mon = DateTime.Now.Month.ToString(); string yr = DateTime.Now.Year.ToString(); string hr = DateTime.Now.Hour.ToString(); string mint = DateTime.Now.Minute.ToString(); string sec = DateTime.Now.Second.ToString();
-            string oid = k1.ToString() + yr + mon + day + hr + mint + sec;
+            string oid = k1 + yr + mon + day + hr + mint + sec;
             ClsPrgWeb Db = new ClsPrgWeb();
             ArrayList msgcollection = new ArrayList();
             string SQLupdate = "update RINDS.I_TBL_SS_OUT set STATUS='Y',TRNNO='" + oid + "' WHERE TRNTYPE='IO' AND STATUS='N' AND SSCODE='" + Esc(sscode) + "' AND DISTCODE='" + Esc(distcode) + "'";

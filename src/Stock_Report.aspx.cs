@@ -11,7 +11,7 @@ public partial class Stock_Report : System.Web.UI.Page
     ClsPrgWeb clsWeb = new ClsPrgWeb();
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (Session["username"] == null || Session["username"].ToString() == "Null" || @Session["username"].ToString() == "")
+        if (Session["username"] == null || Session["username"].ToString() == "Null" || Session["username"].ToString() == "")
         {
             Response.Redirect("signin.aspx");
             return;
@@ -66,7 +66,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
         {
             btnExport.Visible = false;
             lblmsg.Text = ""; lblmsg1.Text = "";
-            string impcode = impDropDownList.SelectedValue.ToString();
+            string impcode = impDropDownList.SelectedValue;
             string sql = @"SELECT DIST_CODE||'--'|| DIST_NAME AS Name,DIST_CODE FROM RINDS.I_TBL_DIST WHERE IMPORTER_CODE='" + impcode.Replace("'", "''") + @"' ORDER BY DIST_CODE ASC";
             DataSet results = new DataSet(); clsWeb = new ClsPrgWeb("OleDb");
             results = clsWeb.DataSetOle(sql, "Cat");
@@ -110,8 +110,8 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
             string COUNTRY_CODE = Session["COUNTRY_CODE"].ToString();
             if (prms == "Y")
             {
-                string imp = impDropDownList.SelectedValue.ToString().Replace("'", "''");
-                string dist = distDropDownList.SelectedValue.ToString().Replace("'", "''");
+                string imp = impDropDownList.SelectedValue.Replace("'", "''");
+                string dist = distDropDownList.SelectedValue.Replace("'", "''");
                 btnExport.Visible = false;
                 if (dist == "")
                 {
@@ -174,8 +174,8 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
             }
             else
             {
-                string imp = impDropDownList.SelectedValue.ToString().Replace("'", "''");
-                string dist = distDropDownList.SelectedValue.ToString().Replace("'", "''");
+                string imp = impDropDownList.SelectedValue.Replace("'", "''");
+                string dist = distDropDownList.SelectedValue.Replace("'", "''");
                 btnExport.Visible = false;
                 if (dist == "")
                 {

@@ -86,7 +86,7 @@ public partial class Summary_DistWiseSales : System.Web.UI.Page
     protected void btnShowMonth_Click(object sender, EventArgs e)
     {
         string  cont = Session["COUNTRY_CODE"].ToString();
-        string imp = impDropDownList.SelectedValue.ToString();
+        string imp = impDropDownList.SelectedValue;
 
 
         // The code is inlined with quotes doubled. "Select" sends an empty code.

@@ -63,7 +63,7 @@ and lc.COUNTRYCODE='" + COUNTRYCODE + "' ORDER BY IMPORTER_CODE ASC";
     {
         try
         {
-            string impcode = impDropDownList.SelectedValue.ToString();
+            string impcode = impDropDownList.SelectedValue;
             String sql = "select b.BASE_ID,b.BASE_NAME from rinds.I_TBL_BASE b where b.IMP_CODE='" + impcode.Replace("'", "''") + "' order by b.BASE_NAME";
             DataSet ds = new DataSet();
             clsWeb = new ClsPrgWeb("OleDb");
@@ -86,7 +86,7 @@ and lc.COUNTRYCODE='" + COUNTRYCODE + "' ORDER BY IMPORTER_CODE ASC";
         }
         catch (Exception ex)
         {
-            lblmsg.Text = ex.Message.ToString();
+            lblmsg.Text = ex.Message;
         }
     }
     private void LoadAllRegion()
@@ -125,14 +125,14 @@ and lc.COUNTRYCODE='" + COUNTRYCODE + "' ORDER BY IMPORTER_CODE ASC";
         }
         catch (Exception ex)
         {
-            lblmsg.Text = ex.Message.ToString();
+            lblmsg.Text = ex.Message;
         }
     }
     protected void regionDropDownList_SelectedIndexChanged(object sender, EventArgs e)
     {
         try
         {
-            string rgncode = regionDropDownList.SelectedValue.ToString();
+            string rgncode = regionDropDownList.SelectedValue;
             String sql = "select ZONE_CODE,ZONE_NAME from RINDS.I_TBL_ZONEMASTER where REGION_CODE='" + rgncode.Replace("'", "''") + "' order by ZONE_NAME";
             DataSet ds = new DataSet();
             clsWeb = new ClsPrgWeb("OleDb");
@@ -159,7 +159,7 @@ and lc.COUNTRYCODE='" + COUNTRYCODE + "' ORDER BY IMPORTER_CODE ASC";
         }
         catch (Exception ex)
         {
-            lblmsg.Text = ex.Message.ToString();
+            lblmsg.Text = ex.Message;
         }
     }
 
@@ -197,7 +197,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
         }
         catch (Exception ex)
         {
-            lblmsg.Text = ex.Message.ToString();
+            lblmsg.Text = ex.Message;
         }
     }
 
@@ -221,10 +221,10 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
         openDist.addrs3 = txtaddress3.Text;
         openDist.contactperson = txtcontactperson.Text;
         openDist.email = txtemail.Text;
-        openDist.regioncode = regionDropDownList.SelectedValue.ToString();
-        openDist.zonecode = zoneDropDownList.SelectedValue.ToString();
-        openDist.importer = impDropDownList.SelectedValue.ToString();
-        string locationCode = locationDropDownList.SelectedValue.ToString();
+        openDist.regioncode = regionDropDownList.SelectedValue;
+        openDist.zonecode = zoneDropDownList.SelectedValue;
+        openDist.importer = impDropDownList.SelectedValue;
+        string locationCode = locationDropDownList.SelectedValue;
         string countryId = Session["COUNTRYID"].ToString();  
         openDist.PanCard = txtPanCard.Text;
 

@@ -97,7 +97,7 @@ public partial class rtl_list : System.Web.UI.Page
         {
 
 
-            string Imp = impDropDownList.SelectedValue.ToString();
+            string Imp = impDropDownList.SelectedValue;
             string cont = Session["COUNTRY_CODE"].ToString();
             string countID = Session["COUNTRYID"].ToString();
 
@@ -152,7 +152,7 @@ public partial class rtl_list : System.Web.UI.Page
             string cnt = Session["COUNTRYID"].ToString();
 
 
-            string imp = impDropDownList.SelectedValue.ToString();
+            string imp = impDropDownList.SelectedValue;
             string cond = "";
             // Each filter is appended only for a non-empty selection, and quotes are doubled so
             // values stay inside their literals.

@@ -120,7 +120,7 @@ if (!Page.IsPostBack)
             btnExport.Visible = false;
             string from = txtfromdate.Text;
             string to = txttodate.Text;
-            string imp=impDropDownList.SelectedValue.ToString();
+            string imp=impDropDownList.SelectedValue;
             
             if (imp != "")
             {
@@ -143,8 +143,8 @@ if (!Page.IsPostBack)
                     GridView1.DataSource = ds;
                     GridView1.DataBind();
              
-            decimal finalvalue = new decimal(0);
-                    decimal finalqty = new decimal(0);
+            decimal finalvalue = 0m;
+                    decimal finalqty = 0m;
                     // Total quantity adds sample quantity to sold quantity; for example rows (qty
                     // 100, sample 5) and (qty 20, sample 0) give 125.00. Value does not include
                     // samples.

@@ -11,7 +11,7 @@ public partial class srwiserpt : System.Web.UI.Page
     ClsPrgWeb clsWeb = new ClsPrgWeb();
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (Session["username"] == null || Session["username"].ToString() == "Null" || @Session["username"].ToString() == "")
+        if (Session["username"] == null || Session["username"].ToString() == "Null" || Session["username"].ToString() == "")
         {
             Response.Redirect("signin.aspx");
             return;
@@ -68,7 +68,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
     {
         try
         {
-            string impcode = impDropDownList.SelectedValue.ToString();
+            string impcode = impDropDownList.SelectedValue;
             string sql = "select DISTINCT(BASE_NAME) BN from RINDS.I_TBL_SR where IMP_CODE='" + impcode.Replace("'", "''") + "' ORDER BY BASE_NAME";
             DataSet results = new DataSet(); clsWeb = new ClsPrgWeb("OleDb");
             results = clsWeb.DataSetOle(sql, "Cat");
@@ -96,7 +96,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
     {
         lblError.Text = "";
         string fdt = txtfromdate.Text.Replace("'", "''"); string tdt = txttodate.Text.Replace("'", "''");
-        string imp = impDropDownList.SelectedValue.ToString().Replace("'", "''");
+        string imp = impDropDownList.SelectedValue.Replace("'", "''");
         if (imp == "Select" || imp == "")
         {
             lblError.Text = "Plz Select Importer";
@@ -113,7 +113,7 @@ and lc.COUNTRYCODE='" + countryCode + "' ORDER BY IMPORTER_CODE ASC";
 
         string sql = @"SELECT dt.ADDR2, io.GROUP_NAME,sr.SR_NAME,sr.SR_ID,sum(io.QTY) qty, round((sum(io.QTY*io.LANDING_COST)/1000),2) value
 FROM RINDS.I_TBL_IMPTRN_OUT io, RINDS.I_TBL_DIST dt, RINDS.I_TBL_SR sr
-where " + @strWhere + @"
+where " + strWhere + @"
 and dt.ADDR2=sr.BASE_NAME
 and io.IMPOUTCODEDI=dt.DIST_CODE
 and io.GROUP_NAME=sr.GROUP_NAME
@@ -165,10 +165,10 @@ order by dt.ADDR2,io.GROUP_NAME";
         string fdt = txtfromdate.Text.Replace("'", "''"); string tdt = txttodate.Text.Replace("'", "''");
         lblmsg.Text = "";
         string srId = e.CommandArgument.ToString();
-        Session["oid"] = srId.ToString();
+        Session["oid"] = srId;
         try
         {
-            string impcode = impDropDownList.SelectedValue.ToString();
+            string impcode = impDropDownList.SelectedValue;
             string sql = @"SELECT dt.ADDR2, io.GROUP_NAME,sr.SR_NAME,io.ITEM_ID,io.ITEM_NAME, sr.SR_ID,sum(io.QTY) qty, round((sum(io.QTY*io.LANDING_COST)/1000),2) value
 FROM RINDS.I_TBL_IMPTRN_OUT io, RINDS.I_TBL_DIST dt, RINDS.I_TBL_SR sr
 where dt.ADDR2=sr.BASE_NAME
